@@ -1,0 +1,244 @@
+using CymeDor.Entity;
+using System.Collections.Generic;
+
+namespace CymeDor.Entity.PlatForm
+{
+    /// <summary>
+    /// 在线用户数据监测请求
+    /// </summary>
+    public class UserDataSyncReq
+    {
+        /// <summary>
+        /// 类型
+        /// </summary>
+        public string type { get; set; }
+    }
+
+    /// <summary>
+    /// 在线用户数据监测响应
+    /// </summary>
+    public class UserDataSyncResp
+    {
+        /// <summary>
+        /// 钻头记录
+        /// </summary>
+        public List<UserDataDrillItem> bitList { get; set; }
+        /// <summary>
+        /// 区块记录
+        /// </summary>
+        public List<UserDataWellNameItem> wellList { get; set; }
+        /// <summary>
+        /// 钻头成绩单记录
+        /// </summary>
+        public List<UserDataSingleWellItem> singleWellList { get; set; }
+    }
+
+    /// <summary>
+    /// 优良钻头在线记录
+    /// </summary>
+    public class UserDataDrillItem
+    {
+
+        /// <summary>
+        /// 申请单ID
+        /// </summary>
+        public string applyId { get; set; }
+        /// <summary>
+        /// 记录主键
+        /// </summary>
+        public string id { get; set; }
+        /// <summary>
+        /// 井ID
+        /// </summary>
+        public string wellId { get; set; }
+        /// <summary>
+        /// 工作地区Id
+        /// </summary>
+        public string operationAreaId { get; set; }
+        /// <summary>
+        /// 油田Id
+        /// </summary>
+        public string operatorId { get; set; }
+        /// <summary>
+        /// 序号
+        /// </summary>
+        public string serialNo { get; set; }
+        /// <summary>
+        /// 钻头编号
+        /// </summary>
+        public string inventoryCode { get; set; }
+        /// <summary>
+        /// 尺寸
+        /// </summary>
+        public string size { get; set; }
+        /// <summary>
+        /// 钻头类型
+        /// </summary>
+        public string specification { get; set; }
+        /// <summary>
+        /// 下钻时间
+        /// </summary>
+        public string spudDate { get; set; }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string descriptions { get; set; }
+        /// <summary>
+        /// 录入日期
+        /// </summary>
+        public string inputDate { get; set; }
+        /// <summary>
+        /// 申请日期
+        /// </summary>
+        public string submitDate { get; set; }
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public EAuditStatus status { get; set; }
+        /// <summary>
+        /// 优良钻头类型
+        /// </summary>
+        public string excellentTypeId { get; set; }
+        /// <summary>
+        /// 优良钻头展现类型
+        /// </summary>
+        public string showTypeId { get; set; }
+        /// <summary>
+        /// 尺寸类型
+        /// </summary>
+        public EBitSizeType? sizeType { get; set; }
+    }
+
+    /// <summary>
+    /// 区块在线记录
+    /// </summary>
+    public class UserDataWellNameItem
+    {
+        /// <summary>
+        /// 申请单ID
+        /// </summary>
+        public string applyId { get; set; }
+        /// <summary>
+        /// 记录主键
+        /// </summary>
+        public string id { get; set; }
+        /// <summary>
+        /// 工作区域编号
+        /// </summary>
+        public string operationAreaId { get; set; }
+        /// <summary>
+        /// 区块名称
+        /// </summary>
+        public string name { get; set; }
+        /// <summary>
+        /// 备注信息
+        /// </summary>
+        public string descriptions { get; set; }
+        /// <summary>
+        /// 坐标经度
+        /// </summary>
+        public string lng { get; set; }
+        /// <summary>
+        /// 坐标纬度
+        /// </summary>
+        public string lat { get; set; }
+        /// <summary>
+        /// 录入日期
+        /// </summary>
+        public string inputDate { get; set; }
+        /// <summary>
+        /// 申请日期
+        /// </summary>
+        public string submitDate { get; set; }
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public EAuditStatus status { get; set; }
+    }
+    /// <summary>
+    /// 钻头成绩单在线记录
+    /// </summary>
+    public class UserDataSingleWellItem
+    {
+
+        /// <summary>
+        /// 申请单ID
+        /// </summary>
+        public string applyId { get; set; }
+
+        /// <summary>
+        /// 记录主键
+        /// </summary>
+        public string id { get; set; }
+
+        /// <summary>
+        /// 井ID
+        /// </summary>
+        public string wellId { get; set; }
+        /// <summary>
+        /// 开钻时间
+        /// </summary>
+        public string spudDate { get; set; }
+        /// <summary>
+        /// 到底时间
+        /// </summary>
+        public string tdDate { get; set; }
+        /// <summary>
+        /// 钻机编号
+        /// </summary>
+        public string drillNumber { get; set; }
+        /// <summary>
+        /// 工作区域编号
+        /// </summary>
+        public string operationAreaId { get; set; }
+        /// <summary>
+        /// 井别
+        /// </summary>
+        public string wellCategoryId { get; set; }
+        /// <summary>
+        /// 井型
+        /// </summary>
+        public string wellDirectionId { get; set; }
+        /// <summary>
+        /// 泥浆类型
+        /// </summary>
+        public string mubCategoryId { get; set; }
+        /// <summary>
+        /// 合同类型
+        /// </summary>
+        public string contratingCategoryId { get; set; }
+        /// <summary>
+        /// 定向公司
+        /// </summary>
+        public string directionalWellCompany { get; set; }
+        /// <summary>
+        /// 油田
+        /// </summary>
+        public string operatorId { get; set; }
+        /// <summary>
+        /// 钻井公司
+        /// </summary>
+        public string contractorId { get; set; }
+        /// <summary>
+        /// 钻头销售
+        /// </summary>
+        public string sellerId { get; set; }
+   
+        /// <summary>
+        /// 录入日期
+        /// </summary>
+        public string inputDate { get; set; }
+        /// <summary>
+        /// 申请日期
+        /// </summary>
+        public string submitDate { get; set; }
+        /// <summary>
+        /// 状态
+        /// </summary>
+        public EAuditStatus status { get; set; }
+        /// <summary>
+        /// 钻井信息
+        /// </summary>
+        public List<CenterSingleWellItem> recordList { get; set; }
+    }
+}
