@@ -193,7 +193,7 @@ namespace CymeDor.DataAccess
        DetailCount = (
 select count(1) from client_single_well_detail
 where singlewellsysno={0} and status={1})
- WHERE SysNo = {2} ", sysno, (int)EStatus.有效, sysno);
+ WHERE SysNo = {2} ", sysno, (int)EStatus.Valid, sysno);
 
             // A user with no UserCode is recorded as an empty string in EditUserCode.
             return DataCommand.Instance.ExecuteNonQuery(sql, new { EditUserCode = GlobalUser.CurrentUser.UserCode ?? "" });
@@ -516,7 +516,7 @@ where singlewellsysno={0} and status={1})
             StringBuilder sb = new StringBuilder(string.Format("UPDATE client_single_well set AuditStatus={0} ", (int)auditStatus));
             // A final outcome, either passed or failed, clears the Auditor. Any other status keeps
             // the current auditor.
-            if (auditStatus == EAuditStatus.审核通过 || auditStatus == EAuditStatus.不通过)
+            if (auditStatus == EAuditStatus.Success || auditStatus == EAuditStatus.Fail)
             {
                 sb.Append(",Auditor='' ");
             }

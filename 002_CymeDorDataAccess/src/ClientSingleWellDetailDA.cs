@@ -129,19 +129,19 @@ namespace CymeDor.DataAccess
             ,@MFG
             ,@BitType
             ,@IADCCode
-            ,@SN
+            ,@Sn
             ,@Nozzles
-            ,@TFA
+            ,@Tfa
             ,@MDIn
             ,@MDOut
             ,@Interval
             ,@TVDIn
             ,@TVDOut
             ,@Hours
-            ,@ROP
-            ,@MW
+            ,@Rop
+            ,@Mw
             ,@MudType
-            ,@FM
+            ,@Fm
             ,@BitDullI
             ,@BitDullO
             ,@BitDullD
@@ -291,19 +291,19 @@ namespace CymeDor.DataAccess
             ,@MFG
             ,@BitType
             ,@IADCCode
-            ,@SN
+            ,@Sn
             ,@Nozzles
-            ,@TFA
+            ,@Tfa
             ,@MDIn
             ,@MDOut
             ,@Interval
             ,@TVDIn
             ,@TVDOut
             ,@Hours
-            ,@ROP
-            ,@MW
+            ,@Rop
+            ,@Mw
             ,@MudType
-            ,@FM
+            ,@Fm
             ,@BitDullI
             ,@BitDullO
             ,@BitDullD
@@ -383,19 +383,19 @@ SingleWellDetailId=@SingleWellDetailId
             ,MFG=@MFG
             ,BitType=@BitType
             ,IADCCode=@IADCCode
-            ,SN=@SN
+            ,SN=@Sn
             ,Nozzles=@Nozzles
-            ,TFA=@TFA
+            ,TFA=@Tfa
             ,MDIn=@MDIn
             ,MDOut=@MDOut
             ,Interval=@Interval
             ,TVDIn=@TVDIn
             ,TVDOut=@TVDOut
             ,Hours=@Hours
-            ,ROP=@ROP
-            ,MW=@MW
+            ,ROP=@Rop
+            ,MW=@Mw
             ,MudType=@MudType
-            ,FM=@FM
+            ,FM=@Fm
             ,BitDull_I=@BitDullI
             ,BitDull_O=@BitDullO
             ,BitDull_D=@BitDullD
@@ -467,19 +467,19 @@ SingleWellDetailId=@SingleWellDetailId
             ,MFG=@MFG
             ,BitType=@BitType
             ,IADCCode=@IADCCode
-            ,SN=@SN
+            ,SN=@Sn
             ,Nozzles=@Nozzles
-            ,TFA=@TFA
+            ,TFA=@Tfa
             ,MDIn=@MDIn
             ,MDOut=@MDOut
             ,Interval=@Interval
             ,TVDIn=@TVDIn
             ,TVDOut=@TVDOut
             ,Hours=@Hours
-            ,ROP=@ROP
-            ,MW=@MW
+            ,ROP=@Rop
+            ,MW=@Mw
             ,MudType=@MudType
-            ,FM=@FM
+            ,FM=@Fm
             ,BitDull_I=@BitDullI
             ,BitDull_O=@BitDullO
             ,BitDull_D=@BitDullD
@@ -781,19 +781,19 @@ SingleWellDetailId=@SingleWellDetailId
             MFG=@MFG,
             BitType=@BitType,
             IADCCode=@IADCCode,
-            SN=@SN,
+            SN=@Sn,
             Nozzles=@Nozzles,
-            TFA=@TFA,
+            TFA=@Tfa,
             MDIn=@MDIn,
             MDOut=@MDOut,
             Interval=@Interval,
             TVDIn=@TVDIn,
             TVDOut=@TVDOut,
             Hours=@Hours,
-            ROP=@ROP,
-            MW=@MW,
+            ROP=@Rop,
+            MW=@Mw,
             MudType=@MudType,
-            FM=@FM,
+            FM=@Fm,
             BitDull_I=@BitDullI,
             BitDull_O=@BitDullO,
             BitDull_D=@BitDullD,

@@ -38,7 +38,7 @@ namespace CymeDor.DataAccess
             ,@SimpleName
             ,@Welllng
             ,@Welllat
-            ,@wellDesc
+            ,@WellDesc
             ,datetime(CURRENT_TIMESTAMP,'localtime')
             ,@SubmitDate
             ,@AuditStatus
@@ -67,7 +67,7 @@ namespace CymeDor.DataAccess
             SimpleName=@SimpleName,
             Welllng=@Welllng,
             Welllat=@Welllat,
-            wellDesc=@wellDesc,
+            wellDesc=@WellDesc,
             InputDate=@InputDate,
             SubmitDate=@SubmitDate,
             AuditStatus=@AuditStatus,
@@ -94,7 +94,7 @@ namespace CymeDor.DataAccess
             SimpleName=@SimpleName,
             Welllng=@Welllng,
             Welllat=@Welllat,
-            wellDesc=@wellDesc,
+            wellDesc=@WellDesc,
             InputDate=@InputDate,
             SubmitDate=@SubmitDate,
             AuditStatus=@AuditStatus,
@@ -119,7 +119,7 @@ namespace CymeDor.DataAccess
             // Deleting only sets Status to the deleted value, so rows stay in the table and
             // LoadAllData drops them by filtering on the usable status. The ids are joined into
             // the SQL text rather than bound, so an empty list gives "in ()".
-            var sql = string.Format(@"update client_well_name  set Status={0} where SysNo in ({1})", (int)EStatus.删除, ids_query);
+            var sql = string.Format(@"update client_well_name  set Status={0} where SysNo in ({1})", (int)EStatus.Deleted, ids_query);
             return DataCommand.Instance.ExecuteNonQuery(sql);
         }
 
@@ -155,7 +155,7 @@ namespace CymeDor.DataAccess
             ,@SimpleName
             ,@Welllng
             ,@Welllat
-            ,@wellDesc
+            ,@WellDesc
             ,datetime(CURRENT_TIMESTAMP,'localtime')
             ,@SubmitDate
             ,@AuditStatus
@@ -197,7 +197,7 @@ namespace CymeDor.DataAccess
             InUserCode,
             InDate,
             EditUserCode,
-            EditDate from client_well_name where Status={0} order by InDate desc", (int)EStatus.可用);
+            EditDate from client_well_name where Status={0} order by InDate desc", (int)EStatus.Valid);
             return DataCommand.Instance.Query<ClientWellName>(sql);
         }
 
@@ -271,7 +271,7 @@ namespace CymeDor.DataAccess
             SimpleName=@SimpleName,
             Welllng=@Welllng,
             Welllat=@Welllat,
-            wellDesc=@wellDesc,
+            wellDesc=@WellDesc,
             InputDate=@InputDate,
             SubmitDate=@SubmitDate,
             AuditStatus=@AuditStatus,

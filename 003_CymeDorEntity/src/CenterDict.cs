@@ -79,6 +79,11 @@ namespace CymeDor.Entity
         public string SimpleName { get; set; }
 
         /// <summary>
+        /// 序号
+        /// </summary>
+        public string Id { get; set; }
+
+        /// <summary>
         /// Gets or sets 字典编码
         /// </summary>
         public string DictCode

@@ -50,7 +50,7 @@ namespace CymeDor.Entity
                 if (sizeType != value)
                 {
                     sizeType = value;
-                    OnPropertyChanged("sizeType");
+                    OnPropertyChanged("SizeType");
                 }
 
             }

@@ -33,19 +33,19 @@ namespace CymeDor.Services
                 if (string.IsNullOrWhiteSpace(item.SiteUrl))
                     return;
 
-                item.SiteStatus = GetServerStatus(item.SiteUrl).Code == 0 ? ENetworkStatus.SiteConnect : ENetworkStatus.SiteDisconnect;
+                item.SiteStatus = GetServerStatus(item.SiteUrl).Code == 0 ? ENetworkStatus.Enable : ENetworkStatus.Disable;
             });
 
             //改进，事先确认哪些连接上，取非异常站点的第一个连接
-            if (serviceConfig.ServiceConfigList.Any(r => r.Name == serviceConfig.DefaultConfig.Name && r.SiteStatus == ENetworkStatus.SiteConnect))
+            if (serviceConfig.ServiceConfigList.Any(r => r.Name == serviceConfig.DefaultConfig.Name && r.SiteStatus == ENetworkStatus.Enable))
             {
                 // The default site is preferred whenever it answers. Otherwise the first reachable
                 // site in list order is used. If none answers, ServiceUrl keeps its current value.
                 GlobalUser.ServiceUrl = serviceConfig.ServiceConfigList.FirstOrDefault(r => r.Name == serviceConfig.DefaultConfig.Name).SiteUrl;
             }
-            else if (serviceConfig.ServiceConfigList.Any(r => r.SiteStatus == ENetworkStatus.SiteConnect))
+            else if (serviceConfig.ServiceConfigList.Any(r => r.SiteStatus == ENetworkStatus.Enable))
             {
-                GlobalUser.ServiceUrl = serviceConfig.ServiceConfigList.FirstOrDefault(r => r.SiteStatus == ENetworkStatus.SiteConnect).SiteUrl;
+                GlobalUser.ServiceUrl = serviceConfig.ServiceConfigList.FirstOrDefault(r => r.SiteStatus == ENetworkStatus.Enable).SiteUrl;
             }
         }
 
@@ -138,7 +138,7 @@ namespace CymeDor.Services
                         SimpleName = item.simpleName,
                         Welllng = item.lng,
                         Welllat = item.lat,
-                        Status = EStatus.Normal,
+                        Status = EStatus.Valid,
                         InUserCode = GlobalUser.CurrentUser.UserCode,
                         InDate = DateTime.Now,
                     });
@@ -169,7 +169,7 @@ namespace CymeDor.Services
                         {
                             // Missing wells are soft-deleted by flagging their status, so records
                             // that point to them still resolve.
-                            item.Status = EStatus.Delete;
+                            item.Status = EStatus.Deleted;
                         }
                         CenterWellNameDA.BatchUpdateByWellCode(deleteWellNameItems);
                     }
@@ -268,13 +268,13 @@ namespace CymeDor.Services
 
                 if (serverData.optionsList != null)
                 {
-                    var optionsList = serverData.optionsList.Select(item => ObjectToCenterDict(item, ECenterDictType.Company));
+                    var optionsList = serverData.optionsList.Select(item => ObjectToCenterDict(item, ECenterDictType.WellOptions));
                     centerDictList.AddRange(optionsList);
                 }
 
                 if (serverData.wellDirectionList != null)
                 {
-                    var wellDirectionList = serverData.wellDirectionList.Select(item => ObjectToCenterDict(item, ECenterDictType.WellDirection));
+                    var wellDirectionList = serverData.wellDirectionList.Select(item => ObjectToCenterDict(item, ECenterDictType.WellDirectio));
                     centerDictList.AddRange(wellDirectionList);
                 }
 
@@ -307,7 +307,7 @@ namespace CymeDor.Services
 
                 if (serverData.mfgList != null)
                 {
-                    var mfgList = serverData.mfgList.Select(item => ObjectToCenterDict(item, ECenterDictType.Mfg));
+                    var mfgList = serverData.mfgList.Select(item => ObjectToCenterDict(item, ECenterDictType.MFG));
                     centerDictList.AddRange(mfgList);
                 }
 
@@ -325,7 +325,7 @@ namespace CymeDor.Services
 
                 if (serverData.contractingCategoryList != null)
                 {
-                    var contractingCategoryList = serverData.contractingCategoryList.Select(item => ObjectToCenterDict(item, ECenterDictType.ContractingCategory));
+                    var contractingCategoryList = serverData.contractingCategoryList.Select(item => ObjectToCenterDict(item, ECenterDictType.ContractorType));
                     centerDictList.AddRange(contractingCategoryList);
                 }
 
@@ -343,55 +343,55 @@ namespace CymeDor.Services
 
                 if (serverData.driveTypeCompanyList != null)
                 {
-                    var driveTypeCompanyList = serverData.driveTypeCompanyList.Select(item => ObjectToCenterDict(item, ECenterDictType.DriveCompany));
+                    var driveTypeCompanyList = serverData.driveTypeCompanyList.Select(item => ObjectToCenterDict(item, ECenterDictType.DriveTypeCompany));
                     centerDictList.AddRange(driveTypeCompanyList);
                 }
 
                 if (serverData.bitDull_i_List != null)
                 {
-                    var bitDull_i_List = serverData.bitDull_i_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_i));
+                    var bitDull_i_List = serverData.bitDull_i_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_I));
                     centerDictList.AddRange(bitDull_i_List);
                 }
 
                 if (serverData.bitDull_o_List != null)
                 {
-                    var bitDull_o_List = serverData.bitDull_o_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_o));
+                    var bitDull_o_List = serverData.bitDull_o_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_O));
                     centerDictList.AddRange(bitDull_o_List);
                 }
 
                 if (serverData.bitDull_d_List != null)
                 {
-                    var bitDull_d_List = serverData.bitDull_d_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDullD));
+                    var bitDull_d_List = serverData.bitDull_d_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_D));
                     centerDictList.AddRange(bitDull_d_List);
                 }
 
                 if (serverData.bitDull_l_List != null)
                 {
-                    var bitDull_l_List = serverData.bitDull_l_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_l));
+                    var bitDull_l_List = serverData.bitDull_l_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_L));
                     centerDictList.AddRange(bitDull_l_List);
                 }
 
                 if (serverData.bitDull_b_List != null)
                 {
-                    var bitDull_b_List = serverData.bitDull_b_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_b));
+                    var bitDull_b_List = serverData.bitDull_b_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_B));
                     centerDictList.AddRange(bitDull_b_List);
                 }
 
                 if (serverData.bitDull_g_List != null)
                 {
-                    var bitDull_g_List = serverData.bitDull_g_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_g));
+                    var bitDull_g_List = serverData.bitDull_g_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_G));
                     centerDictList.AddRange(bitDull_g_List);
                 }
 
                 if (serverData.bitDull_oc_List != null)
                 {
-                    var bitDull_oc_List = serverData.bitDull_oc_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_oc));
+                    var bitDull_oc_List = serverData.bitDull_oc_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_OC));
                     centerDictList.AddRange(bitDull_oc_List);
                 }
 
                 if (serverData.bitDull_rp_List != null)
                 {
-                    var bitDull_rp_List = serverData.bitDull_rp_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_rp));
+                    var bitDull_rp_List = serverData.bitDull_rp_List.Select(item => ObjectToCenterDict(item, ECenterDictType.BitDull_RP));
                     centerDictList.AddRange(bitDull_rp_List);
                 }
 
@@ -520,22 +520,22 @@ namespace CymeDor.Services
                     return ECenterDictType.IntervalUnit;
 
                 case "flowratemin":
-                    return ECenterDictType.FlowRateMinUnit;
+                    return ECenterDictType.FlowRateUnit;
 
                 case "sppmin":
-                    return ECenterDictType.SppMinUnit;
+                    return ECenterDictType.SppUnit;
 
                 case "torquemin":
-                    return ECenterDictType.TorqueMinUnit;
+                    return ECenterDictType.TorqueUnit;
 
                 case "wobmin":
-                    return ECenterDictType.WobMinUnit;
+                    return ECenterDictType.WobUnit;
 
                 case "dhrpmmin":
-                    return ECenterDictType.DhrpmMinUnit;
+                    return ECenterDictType.DhRpmUnit;
 
                 case "surfacerpmmin":
-                    return ECenterDictType.SurfaceRpmMinUnit;
+                    return ECenterDictType.SurfaceRpmUnit;
 
                 case "flowratemax":
                     return ECenterDictType.FlowRateMaxUnit;
@@ -550,13 +550,13 @@ namespace CymeDor.Services
                     return ECenterDictType.WobMaxUnit;
 
                 case "dhrpmmax":
-                    return ECenterDictType.DhrpmMaxUnit;
+                    return ECenterDictType.DhRpmMaxUnit;
 
                 case "surfacerpmmax":
-                    return ECenterDictType.SurfaceRpmMaxUnit;
+                    return ECenterDictType.SurfaceMaxUnit;
 
                 case "mw":
-                    return ECenterDictType.MwUnit;
+                    return ECenterDictType.MWUnit;
 
                 default:
                     return null;
@@ -655,7 +655,7 @@ namespace CymeDor.Services
                             Welllat = r.Welllat,
                             Welllng = r.Welllng,
                             InUserCode = GlobalUser.CurrentUser.UserCode,
-                            Status = EStatus.Normal,
+                            Status = EStatus.Valid,
                             InDate = DateTime.Now
                         }).ToList());
                     }
@@ -826,7 +826,7 @@ namespace CymeDor.Services
                             insertItem.DetailCount = insertItem.Detail == null ? 0 : insertItem.Detail.Count();
                             // A record that comes from the server is by definition already on the
                             // server, so it is stored as uploaded.
-                            insertItem.UploadStatus = EUploadStatus.Success;//更新主表
+                            insertItem.UploadStatus = EUploadStatus.UploadSuccess;//更新主表
                             var signleWellSysNo = ClientSingleWellDA.Insert(insertItem);
 
                             //更新子表信息
@@ -894,7 +894,7 @@ namespace CymeDor.Services
                             // result with no matching local row is ignored.
                             var updateItem = userWellList.FirstOrDefault(k => k.DataId == successItem.applyId);
                             if (updateItem == null) return;
-                            updateItem.AuditStatus = EAuditStatus.Wait;
+                            updateItem.AuditStatus = EAuditStatus.WaitAudit;
                             // The server may assign or confirm the well code, so the returned id
                             // replaces the local one.
                             updateItem.WellCode = successItem.id;
@@ -908,7 +908,7 @@ namespace CymeDor.Services
 
                         successList.ForEach(item =>
                         {
-                            action(new DownLoadInfo(ShowMessageKey.Upload_WellResultSuccess, item.ShowName), DownloadFlag.Success);
+                            action(new DownLoadInfo(ShowMessageKey.Upload_WellResultSuccess, item.ShowName), DownloadFlag.Complate);
                         });
                     }
 
@@ -1002,7 +1002,7 @@ namespace CymeDor.Services
                             var updateItem = userDrillList.FirstOrDefault(k => k.DataId == successItem.applyId);
 
                             if (updateItem == null) return;
-                            updateItem.AuditStatus = EAuditStatus.Wait;
+                            updateItem.AuditStatus = EAuditStatus.WaitAudit;
                             updateItem.FineDrillId = successItem.id;
                             updateItem.SubmitDate = DateTime.Now;
                             successList.Add(updateItem);
@@ -1012,7 +1012,7 @@ namespace CymeDor.Services
 
                         successList.ForEach(item =>
                         {
-                            action(new DownLoadInfo(ShowMessageKey.Upload_DrillResultSuccess, item.SerialNo), DownloadFlag.Success);
+                            action(new DownLoadInfo(ShowMessageKey.Upload_DrillResultSuccess, item.SerialNo), DownloadFlag.Complate);
                         });
                     }
 
@@ -1087,7 +1087,7 @@ namespace CymeDor.Services
 
                                  inputDate = ConvertHelper.DateTimeToStr(r.InputDate),
 
-                                 isUpdate = r.AuditStatus == EAuditStatus.Initialize,
+                                 isUpdate = r.AuditStatus == EAuditStatus.WaitSubmit,
 
                                  recordList = r.Detail.Select(ConvertToCenter_SingleWell).ToList()
                              }).ToList()
@@ -1115,7 +1115,7 @@ namespace CymeDor.Services
                              {
                                  var updateItem = singelWellList.FirstOrDefault(k => k.DataId == successItem.applyId);
                                  if (updateItem == null) return;
-                                 updateItem.AuditStatus = EAuditStatus.Wait;
+                                 updateItem.AuditStatus = EAuditStatus.WaitAudit;
                                  updateItem.SingleWellId = successItem.id;
                                  updateItem.SubmitDate = DateTime.Now;
                                  // On success, the server's msg is still kept so it can be shown
@@ -1132,7 +1132,7 @@ namespace CymeDor.Services
                                          // uploaded record, not just its parent. This relies on
                                          // DataId being unique over all details in the batch.
                                          if (successItem.applyId != detailItem.DataId) return;
-                                         detailItem.AuditStatus = EAuditStatus.Wait;
+                                         detailItem.AuditStatus = EAuditStatus.WaitAudit;
                                          detailItem.SingleWellDetailId = successItem.id;
                                          detailItem.SubmitDate = DateTime.Now;
                                      });
@@ -1183,12 +1183,12 @@ namespace CymeDor.Services
                          {
                              // A detail still at Initialize means the server did not accept it.
                              // Only a success response moves a detail to Wait.
-                             if (!userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.Initialize))
+                             if (!userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
-                                 userSingelWell.UploadStatus = EUploadStatus.Success;
-                                 userSingelWell.AuditStatus = EAuditStatus.Wait;
+                                 userSingelWell.UploadStatus = EUploadStatus.UploadSuccess;
+                                 userSingelWell.AuditStatus = EAuditStatus.WaitAudit;
                                  action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultSuccess,
-                                     userSingelWell.WellShowName), DownloadFlag.Success);
+                                     userSingelWell.WellShowName), DownloadFlag.Complate);
                              }
                          }
 
@@ -1198,7 +1198,7 @@ namespace CymeDor.Services
 
                          if (userSingelWell.AuditStatus == EAuditStatus.Success)
                          {
-                             if (userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.Initialize))
+                             if (userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
                                  action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultFail,
                                      userSingelWell.WellShowName, userSingelWell.CenterBackMsg), DownloadFlag.Error);
@@ -1206,7 +1206,7 @@ namespace CymeDor.Services
                                  // Details that are still at Initialize but have no CenterBackMsg
                                  // got no reply from the server. They are not reported
                                  // individually.
-                                 var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.Initialize && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
+                                 var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.WaitSubmit && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
                                  notUploadDetailItems.ForEach(itemDetail =>
                                  {
                                      action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellDetailtFail,
@@ -1219,14 +1219,14 @@ namespace CymeDor.Services
 
                          #region 待审核的单井记录，条目全部上传成功
 
-                         if (userSingelWell.AuditStatus == EAuditStatus.Wait)
+                         if (userSingelWell.AuditStatus == EAuditStatus.WaitAudit)
                          {
                              //细节相同，变为上传成功状态
-                             if (!userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.Initialize))
+                             if (!userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
-                                 userSingelWell.UploadStatus = EUploadStatus.Success;
+                                 userSingelWell.UploadStatus = EUploadStatus.UploadSuccess;
                                  action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultSuccess,
-                                     userSingelWell.WellShowName), DownloadFlag.Success);
+                                     userSingelWell.WellShowName), DownloadFlag.Complate);
                              }
                          }
 
@@ -1234,21 +1234,21 @@ namespace CymeDor.Services
 
                          #region 待审核的单井记录，存在上传失败的条目
 
-                         if (userSingelWell.AuditStatus == EAuditStatus.Wait)
+                         if (userSingelWell.AuditStatus == EAuditStatus.WaitAudit)
                          {
-                             if (userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.Initialize))
+                             if (userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
                                  // A record still awaiting review but with at least one detail
                                  // left at Initialize goes back to Generate, so it will be picked
                                  // up and uploaded again. Its audit status stays Wait.
-                                 userSingelWell.UploadStatus = EUploadStatus.Generate;
+                                 userSingelWell.UploadStatus = EUploadStatus.WaitUpload;
 
                                  //主表上传成功
                                  if (resultData.successResponseVos.Any(r => r.id == userSingelWell.SingleWellId && r.type == ECenterDataSyncType.SingleWell))
                                      action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultSuccess,
-                                         userSingelWell.WellShowName), DownloadFlag.Success);
+                                         userSingelWell.WellShowName), DownloadFlag.Complate);
 
-                                 var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.Initialize && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
+                                 var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.WaitSubmit && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
                                  //上传中心提示错误
                                  notUploadDetailItems.ForEach(itemDetail =>
                                  {
@@ -1262,13 +1262,13 @@ namespace CymeDor.Services
 
                          #region 单井记录上传失败
 
-                         if (userSingelWell.AuditStatus == EAuditStatus.Initialize)
+                         if (userSingelWell.AuditStatus == EAuditStatus.WaitSubmit)
                          {
                              //上传中心没有通过
                              action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultFail,
                                  userSingelWell.WellShowName, userSingelWell.CenterBackMsg), DownloadFlag.Error);
 
-                             var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.Initialize && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
+                             var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.WaitSubmit && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
                              notUploadDetailItems.ForEach(itemDetail =>
                              {
                                  action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellDetailtFail,
@@ -1303,27 +1303,27 @@ namespace CymeDor.Services
             BaseRequestAction(() =>
             {
                 //井号审核与维护的数据(审核状态时）
-                var wellReq = new QF_ClientWellName() { AuditStatusList = new List<int>() { (int)EAuditStatus.Initialize, (int)EAuditStatus.Wait, (int)EAuditStatus.Reject } };
-                wellReq.Status = EStatus.Normal;
+                var wellReq = new QF_ClientWellName() { AuditStatusList = new List<int>() { (int)EAuditStatus.WaitSubmit, (int)EAuditStatus.WaitAudit, (int)EAuditStatus.Fail } };
+                wellReq.Status = EStatus.Valid;
                 var currentWellNameList = ClientWellNameDA.QueryData(wellReq);
                 // The selects below stay lazy over lists already loaded, and ?? new List never
                 // applies because Select does not return null.
                 var wellCodeList = currentWellNameList.Select(r => r.DataId);
 
                 //钻头审核与维护的数据(审核状态时）
-                var drillReq = new QF_ClientFineDrill() { AuditStatusList = new List<int>() { (int)EAuditStatus.Initialize, (int)EAuditStatus.Wait, (int)EAuditStatus.Reject } };
-                drillReq.Status = EStatus.Normal;
+                var drillReq = new QF_ClientFineDrill() { AuditStatusList = new List<int>() { (int)EAuditStatus.WaitSubmit, (int)EAuditStatus.WaitAudit, (int)EAuditStatus.Fail } };
+                drillReq.Status = EStatus.Valid;
                 var currentFineDrillList = ClientFineDrillDA.QueryData(drillReq);
                 var fineDrillNameCodeList = currentFineDrillList.Select(r => r.DataId);
 
                 //单井记录审核与维护的数据(审核状态时）
-                var singleWellReq = new QF_ClientSingleWell() { AuditStatusList = new List<int>() { (int)EAuditStatus.Initialize, (int)EAuditStatus.Wait, (int)EAuditStatus.Reject } };
-                singleWellReq.Status = EStatus.Normal;
+                var singleWellReq = new QF_ClientSingleWell() { AuditStatusList = new List<int>() { (int)EAuditStatus.WaitSubmit, (int)EAuditStatus.WaitAudit, (int)EAuditStatus.Fail } };
+                singleWellReq.Status = EStatus.Valid;
                 var currentSingleWellList = ClientSingleWellDA.QueryData(singleWellReq);
                 var singleWellCodeList = currentSingleWellList.Select(r => r.DataId);
 
-                var singleWellDetailReq = new QF_ClientSingleWellDetail() { AuditStatusList = new List<int>() { (int)EAuditStatus.Initialize, (int)EAuditStatus.Wait, (int)EAuditStatus.Reject } };
-                singleWellDetailReq.Status = EStatus.Normal;
+                var singleWellDetailReq = new QF_ClientSingleWellDetail() { AuditStatusList = new List<int>() { (int)EAuditStatus.WaitSubmit, (int)EAuditStatus.WaitAudit, (int)EAuditStatus.Fail } };
+                singleWellDetailReq.Status = EStatus.Valid;
                 var currentSingleWellDetailList = ClientSingleWellDetailDA.QueryData(singleWellDetailReq);
                 var singleWellDetailCodeList = currentSingleWellDetailList.Select(r => r.DataId);
 
@@ -1356,13 +1356,13 @@ namespace CymeDor.Services
                 if (!resultDatas.Any()) return;
 
                 //井号状态同步
-                var wellResult = resultDatas.Where(r => r.type == ECenterDataSyncType.WellName).ToList();
+                var wellResult = resultDatas.Where(r => r.type == ECenterDataSyncType.Well).ToList();
                 if (wellResult.Any())
                 {
                     var wellIds = wellCodeList ?? new List<string>();
 
                     var wellNameReq = new QF_ClientWellName() { DataIdList = wellIds.ToList() };
-                    wellNameReq.Status = EStatus.Normal;
+                    wellNameReq.Status = EStatus.Valid;
                     var currentWellList = ClientWellNameDA.QueryData(wellNameReq);
                     var updateList = new List<ClientWellName>();
 
@@ -1379,7 +1379,7 @@ namespace CymeDor.Services
                             return;
 
                         //审核中的更新审核人
-                        if (r.status == EAuditStatus.Wait && currentItem.Auditor != r.auditor)
+                        if (r.status == EAuditStatus.WaitAudit && currentItem.Auditor != r.auditor)
                         {
                             var currentUserItem = new ClientWellName()
                             {
@@ -1392,7 +1392,7 @@ namespace CymeDor.Services
                         // The auditor is updated before this check on purpose. A record that has
                         // gone back to Initialize locally still gets its reviewer name, but its
                         // status is not overwritten by the server's.
-                        if (currentItem.AuditStatus == EAuditStatus.Initialize)
+                        if (currentItem.AuditStatus == EAuditStatus.WaitSubmit)
                             return;
 
                         if (currentItem.AuditStatus != r.status)
@@ -1414,7 +1414,7 @@ namespace CymeDor.Services
                                     ShowName = currentItem.ShowName,
                                     Welllat = currentItem.Welllat,
                                     Welllng = currentItem.Welllng,
-                                    Status = EStatus.Normal,
+                                    Status = EStatus.Valid,
                                     InUserCode = GlobalUser.CurrentUser.UserCode,
                                     InDate = DateTime.Now,
                                     Auditor = r.auditor
@@ -1458,13 +1458,13 @@ namespace CymeDor.Services
                 }
 
                 //钻头状态同步
-                var fineDrillResult = resultDatas.Where(r => r.type == ECenterDataSyncType.FineDrill).ToList();
+                var fineDrillResult = resultDatas.Where(r => r.type == ECenterDataSyncType.Drill).ToList();
                 if (fineDrillResult.Any())
                 {
                     var drillIds = fineDrillNameCodeList ?? new List<string>();
 
                     var drillNameReq = new QF_ClientFineDrill() { DataIdList = drillIds.ToList() };
-                    drillNameReq.Status = EStatus.Normal;
+                    drillNameReq.Status = EStatus.Valid;
                     var currentFindDrill = ClientFineDrillDA.QueryData(drillNameReq);
                     var updateList = new List<ClientFineDrill>();
 
@@ -1478,7 +1478,7 @@ namespace CymeDor.Services
                             return;
 
                         //审核中的更新审核人
-                        if (r.status == EAuditStatus.Wait && currentItem.Auditor != r.auditor)
+                        if (r.status == EAuditStatus.WaitAudit && currentItem.Auditor != r.auditor)
                         {
                             var currentUserItem = new ClientFineDrill()
                             {
@@ -1488,7 +1488,7 @@ namespace CymeDor.Services
                             updateClientFineDrillAuditor.Add(currentUserItem);
                         }
 
-                        if (currentItem.AuditStatus == EAuditStatus.Initialize)
+                        if (currentItem.AuditStatus == EAuditStatus.WaitSubmit)
                             return;
 
                         if (currentItem.AuditStatus != r.status)
@@ -1528,7 +1528,7 @@ namespace CymeDor.Services
                     var singleWellIds = singleWellCodeList ?? new List<string>();
 
                     var singleWellNameReq = new QF_ClientSingleWell() { DataIdList = singleWellIds.ToList() };
-                    singleWellNameReq.Status = EStatus.Normal;
+                    singleWellNameReq.Status = EStatus.Valid;
                     var currentSingleWellList2 = ClientSingleWellDA.QueryData(singleWellNameReq);
 
                     singleWellResult.ForEach(r =>
@@ -1539,7 +1539,7 @@ namespace CymeDor.Services
                             return;
 
                         //当前用户创建的所有待审核的全部更新审核人
-                        if (r.status == EAuditStatus.Wait && currentItem.Auditor != r.auditor)
+                        if (r.status == EAuditStatus.WaitAudit && currentItem.Auditor != r.auditor)
                         {
                             var currentUserItem = new ClientSingleWell()
                             {
@@ -1549,7 +1549,7 @@ namespace CymeDor.Services
                             updateCenterClientSingleWellAuditors.Add(currentUserItem);
                         }
 
-                        if (currentItem.AuditStatus == EAuditStatus.Initialize)
+                        if (currentItem.AuditStatus == EAuditStatus.WaitSubmit)
                             return;
 
                         if (currentItem.AuditStatus != r.status)
@@ -1580,13 +1580,13 @@ namespace CymeDor.Services
                     var singleWellDetailIds = singleWellDetailCodeList ?? new List<string>();
 
                     var singleWellDetailIdReq = new QF_ClientSingleWellDetail() { DataIdList = singleWellDetailIds.ToList() };
-                    singleWellDetailIdReq.Status = EStatus.Normal;
+                    singleWellDetailIdReq.Status = EStatus.Valid;
                     var currentDetailList = ClientSingleWellDetailDA.QueryData(singleWellDetailIdReq);
 
                     // Only the first detail awaiting review with a non-empty auditor is used. That
                     // one reviewer name is copied onto its parent record, on the assumption that a
                     // reviewer handles the whole record.
-                    var waitAuditItem = singleWellDetailResult.FirstOrDefault(x => x.status == EAuditStatus.Wait && !string.IsNullOrEmpty(x.auditor));
+                    var waitAuditItem = singleWellDetailResult.FirstOrDefault(x => x.status == EAuditStatus.WaitAudit && !string.IsNullOrEmpty(x.auditor));
                     if (waitAuditItem != null)
                     {
                         var singleWellDetailItem = currentDetailList?.FirstOrDefault(x => x.DataId == waitAuditItem.applyId);
@@ -1608,7 +1608,7 @@ namespace CymeDor.Services
                             return;
 
                         //取消审核时有可能发生，这里暂不做同步处理
-                        if (updateItem.AuditStatus == EAuditStatus.Initialize && item.status == EAuditStatus.Reject)
+                        if (updateItem.AuditStatus == EAuditStatus.WaitSubmit && item.status == EAuditStatus.Fail)
                             return;
 
                         if (updateItem.AuditStatus != item.status)
@@ -1637,7 +1637,7 @@ namespace CymeDor.Services
                         }
                         // This check is independent of the one above. Every Success group has no
                         // Reject detail, so no parent can land in both lists.
-                        if (itemAudit.Any(x => x.AuditStatus == EAuditStatus.Reject))
+                        if (itemAudit.Any(x => x.AuditStatus == EAuditStatus.Fail))
                         {
                             sysNosReject.Add(group.Key);
                         }
@@ -1648,7 +1648,7 @@ namespace CymeDor.Services
                     }
                     if (sysNosReject.Any())
                     {
-                        ClientSingleWellDA.BatchUpdateAuditStatus(sysNosReject, EAuditStatus.Reject);
+                        ClientSingleWellDA.BatchUpdateAuditStatus(sysNosReject, EAuditStatus.Fail);
                     }
                     // Whenever detail results arrive, the single-well view is refreshed, even if
                     // nothing changed.
@@ -2060,12 +2060,12 @@ namespace CymeDor.Services
             item.intervalUnit = commonDataService.GetRelevanceUnit(ECenterDictType.IntervalUnit, ECenterDictType.MdInUnit, item.mdInUnit);
             item.tvdInUnit = commonDataService.GetRelevanceUnit(ECenterDictType.TvdInUnit, ECenterDictType.MdInUnit, item.mdInUnit);
             item.tvdOutUnit = commonDataService.GetRelevanceUnit(ECenterDictType.TvdOutUnit, ECenterDictType.MdInUnit, item.mdInUnit);
-            item.flowRateMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.FlowRateMaxUnit, ECenterDictType.FlowRateMinUnit, item.flowRateMinUnit);
-            item.sppMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.SppMaxUnit, ECenterDictType.SppMinUnit, item.sppMinUnit);
-            item.torqueMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.TorqueMaxUnit, ECenterDictType.TorqueMinUnit, item.torqueMinUnit);
-            item.wobMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.WobMaxUnit, ECenterDictType.WobMinUnit, item.wobMinUnit);
-            item.dhRpmMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.DhrpmMaxUnit, ECenterDictType.DhrpmMinUnit, item.dhRpmMinUnit);
-            item.surfaceMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.SurfaceRpmMaxUnit, ECenterDictType.SurfaceRpmMinUnit, item.surfaceMinUnit);
+            item.flowRateMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.FlowRateMaxUnit, ECenterDictType.FlowRateUnit, item.flowRateMinUnit);
+            item.sppMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.SppMaxUnit, ECenterDictType.SppUnit, item.sppMinUnit);
+            item.torqueMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.TorqueMaxUnit, ECenterDictType.TorqueUnit, item.torqueMinUnit);
+            item.wobMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.WobMaxUnit, ECenterDictType.WobUnit, item.wobMinUnit);
+            item.dhRpmMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.DhRpmMaxUnit, ECenterDictType.DhRpmUnit, item.dhRpmMinUnit);
+            item.surfaceMaxUnit = commonDataService.GetRelevanceUnit(ECenterDictType.SurfaceMaxUnit, ECenterDictType.SurfaceRpmUnit, item.surfaceMinUnit);
             return item;
         }
 

@@ -18,7 +18,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetWellOptionsDict()
         {
-          return GetCenterDictCache(ECenterDictType.WellChoice);
+          return GetCenterDictCache(ECenterDictType.WellOptions);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetWellDirectioDict()
         {
-            return GetCenterDictCache(ECenterDictType.WellDirection);
+            return GetCenterDictCache(ECenterDictType.WellDirectio);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetContractorDict()
         {
-            return GetCenterDictCache(ECenterDictType.BitContractor);
+            return GetCenterDictCache(ECenterDictType.Contractor);
         }
 
         public List<CenterDict> GetContractorType()
@@ -50,7 +50,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetDrillShowType()
         {
-            return GetCenterDictCache(ECenterDictType.DrillDisplayType);
+            return GetCenterDictCache(ECenterDictType.ShowType);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetDrillExcellentType()
         {
-            return GetCenterDictCache(ECenterDictType.OptimizationSimulation);
+            return GetCenterDictCache(ECenterDictType.ExcellentType);
         }
 
         /// <summary>
@@ -266,7 +266,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetMfgList()
         {
-            return GetCenterDictCache(ECenterDictType.Mfg);
+            return GetCenterDictCache(ECenterDictType.MFG);
         }
 
         /// <summary>
@@ -276,7 +276,7 @@ namespace CymeDor.Services
         public List<CenterDict> GetOperatorList()
         {
             // This reads the same dictionary type as GetContractorDict.
-            return GetCenterDictCache(ECenterDictType.BitContractor);
+            return GetCenterDictCache(ECenterDictType.Contractor);
         }
 
         /// <summary>
@@ -457,7 +457,7 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterDict> GetMdUnit()
         {
-            return GetCenterDictCache(ECenterDictType.MdUnit);
+            return GetCenterDictCache(ECenterDictType.MdInUnit);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace CymeDor.Services
             {
                 // Any failure, including unreachable server or bad JSON, is reported as OtherError
                 // instead of throwing.
-                return new BaseResponse<object>() { Code = EReturnCode.OtherError };
+                return new BaseResponse<object>() { Code = EReturnCode.Fail };
             }
         }
 
@@ -79,7 +79,7 @@ namespace CymeDor.Services
             catch (Exception ex)
             {
                 //返回错误
-                return new BaseResponse<UserLoginInfo>() { Code = EReturnCode.OtherError, Msg = ex.Message };
+                return new BaseResponse<UserLoginInfo>() { Code = EReturnCode.Fail, Msg = ex.Message };
             }
         }
 
@@ -175,14 +175,14 @@ namespace CymeDor.Services
             where TReq : class, new()
             where TResp : class, new()
         {
-            return CallWlpt<TReq, TResp>(req, EProtocolType.Get, urlPath,contentType);
+            return CallWlpt<TReq, TResp>(req, EProtocolType.GET, urlPath,contentType);
         }
 
         private static BaseResponse<TResp> CallWlptPost<TReq, TResp>(BaseRequest<TReq> req, string urlPath, string contentType = "application/x-www-form-urlencoded;charset=utf-8")
             where TReq : class, new()
             where TResp : class, new()
         {
-            return CallWlpt<TReq, TResp>(req, EProtocolType.Post, urlPath, contentType);
+            return CallWlpt<TReq, TResp>(req, EProtocolType.POST, urlPath, contentType);
         }
 
         private static TResp FromResponseData<TResp>(string bodyStr)
@@ -220,7 +220,7 @@ namespace CymeDor.Services
             return new Dictionary<string, string>()
             {
                 { "Authorization",key},
-                { "Language",GlobalUser.CurrentUser.CurrentLanguage==ELanguage.ch?"zh_CN":"en_US" }
+                { "Language",GlobalUser.CurrentUser.CurrentLanguage==ELanguage.Chinese?"zh_CN":"en_US" }
             };
         }
 

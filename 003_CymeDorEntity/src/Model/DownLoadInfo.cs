@@ -22,7 +22,7 @@ namespace CymeDor.Entity.Model
         /// The string array is stored as object[] through array covariance, so writing a non string
         /// element into ExtendMessage later would throw.
         /// </summary>
-        public DownLoadInfo(string msgKey, string[] extendMessage) {
+        public DownLoadInfo(string msgKey, params string[] extendMessage) {
             this.MsgKey = msgKey;
             this.ExtendMessage = extendMessage;
         }
