@@ -153,7 +153,7 @@ namespace CymeDor.Services
                     //省中心最新增加的
                     var newWellNameItems = centerWellList.Where(r => currentwellList.All(k => k.WellCode != r.WellCode));
                     //省中心最新删除的
-                    var deleteWellNameItems = currentwellList.Where(r => centerWellList.All(k => k.AreaCode != r.AreaCode));
+                    var deleteWellNameItems = currentwellList.Where(r => centerWellList.All(k => k.WellCode != r.WellCode));
 
                     if (sameWellNameItems != null && sameWellNameItems.Any())
                     {
@@ -1432,7 +1432,7 @@ namespace CymeDor.Services
 
                     if (updateList.Any())
                     {
-                        ClientWellNameDA.BatchUpdate(currentWellList);
+                        ClientWellNameDA.BatchUpdate(updateList);
                     }
 
                     if (updateClientWellNameAuditor.Any() || updateList.Any())
