@@ -203,7 +203,7 @@ SizeType=@SizeType,
             ,datetime(CURRENT_TIMESTAMP,'localtime')
             );select last_insert_rowid();";
 
-            return DataCommand.Instance.ExecuteNonQuery(sql, info);
+            return int.Parse(DataCommand.Instance.ExecuteScalar(sql, info).ToString());
 
         }
 

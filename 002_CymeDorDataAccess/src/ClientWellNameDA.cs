@@ -166,9 +166,8 @@ namespace CymeDor.DataAccess
             ,@EditUserCode
             ,datetime(CURRENT_TIMESTAMP,'localtime')
             );select last_insert_rowid();";
-            // The count of affected rows comes back here, not the new SysNo selected at the end of
-            // the SQL.
-            return DataCommand.Instance.ExecuteNonQuery(sql, info);
+            // The trailing select runs in the same command, and its scalar is the new SysNo.
+            return int.Parse(DataCommand.Instance.ExecuteScalar(sql, info).ToString());
         }
 
         /// <summary>
