@@ -1717,7 +1717,8 @@ namespace CymeDor.Services
                 access_token = serverData.access_token,
                 expire = serverData.expire,
                 ExpireTime = DateTime.Now.AddSeconds(serverData.expire - 10),
-                CurrentLanguage = GlobalUser.CurrentUser.CurrentLanguage
+                CurrentLanguage = GlobalUser.CurrentUser.CurrentLanguage,
+                BitSizeType = GlobalUser.CurrentUser.BitSizeType
             };
         }
 

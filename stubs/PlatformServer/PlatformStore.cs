@@ -249,7 +249,7 @@ namespace PlatformServer
         }
 
         /// <summary>
-        /// Applies baseData.fieldList (required, dataLength, dataType 2 = number, 3 = date) to a detail;
+        /// Applies baseData.fieldList (required, dataLength, dataType 1 = number, 2 = date) to a detail;
         /// adds offending field names to <paramref name="bad"/> and returns the message.
         /// </summary>
         private string CheckRules(JObject detail, List<string> bad, bool zh)
@@ -269,11 +269,11 @@ namespace PlatformServer
                 {
                     error = zh ? $"{name} 长度不能超过 {max}" : $"{name} must be at most {max} characters";
                 }
-                else if (!blank && (int?)rule["dataType"] == 2 && !decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out _))
+                else if (!blank && (int?)rule["dataType"] == 1 && !decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out _))
                 {
                     error = zh ? $"{name} 必须是数字" : $"{name} must be a number";
                 }
-                else if (!blank && (int?)rule["dataType"] == 3 && !DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
+                else if (!blank && (int?)rule["dataType"] == 2 && !DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out _))
                 {
                     error = zh ? $"{name} 必须是日期" : $"{name} must be a date";
                 }

@@ -75,11 +75,12 @@ namespace CymeDor.Tests
         public void LoginHappensOnTheFirstCallAndAgainWhenTheTokenExpires()
         {
             GlobalUser.CurrentUser.CurrentLanguage = ELanguage.English;
+            GlobalUser.CurrentUser.BitSizeType = EBitSizeType.Inch;
             service.CenterAuditResultSync();
             var first = GlobalUser.CurrentUser;
             Assert.False(string.IsNullOrEmpty(first.access_token));
             Assert.True(first.ExpireTime > DateTime.Now.AddHours(1));
-            Assert.Equal(("zhangsan", "zs123456", ELanguage.English), (first.UserCode, first.UserPsd, first.CurrentLanguage));
+            Assert.Equal(("zhangsan", "zs123456", ELanguage.English, EBitSizeType.Inch), (first.UserCode, first.UserPsd, first.CurrentLanguage, first.BitSizeType));
 
             first.ExpireTime = DateTime.Now.AddSeconds(-1);
             service.CenterAuditResultSync();
