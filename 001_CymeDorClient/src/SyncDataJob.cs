@@ -16,7 +16,7 @@ namespace CymeDor.Client
     public class SyncDataJob : IJob
     {
         readonly CenterDataSyncService centerDataService=new CenterDataSyncService();
-        public void Execute(IJobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
 
             // Each reload message is sent on a worker task so view refreshes do not block the sync
@@ -48,7 +48,7 @@ namespace CymeDor.Client
                 //调用同步方法
                 if (string.IsNullOrWhiteSpace(GlobalUser.CurrentUser.UserCode))
                 {
-                    return;
+                    return Task.CompletedTask;
                 }
                 // Any sync failure is swallowed so the scheduler keeps firing later runs.
                 centerDataService.CenterAuditResultSync(reloadWellInfo, reloadBitInfo, reloadDrillingRecord);
@@ -56,6 +56,7 @@ namespace CymeDor.Client
             catch (Exception)
             {
             }
+            return Task.CompletedTask;
         }
     }
 }

@@ -125,9 +125,9 @@ namespace CymeDor.Client
         {
             if (e.Row is ClientSingleWellDetail row)
             {
-                // A row with no review status, or one that is Rejected or Unaudited, stays
+                // A row with no review status, or one that is Fail or WaitSubmit, stays
                 // editable. Any other status blocks the editor.
-                e.Cancel = row.AuditStatus.HasValue && row.AuditStatus != EAuditStatus.Rejected && row.AuditStatus != EAuditStatus.Unaudited;
+                e.Cancel = row.AuditStatus.HasValue && row.AuditStatus != EAuditStatus.Fail && row.AuditStatus != EAuditStatus.WaitSubmit;
             }
             else
                 TableView.CloseEditor();
@@ -205,14 +205,14 @@ namespace CymeDor.Client
                 }
                 if (e.MenuInfo.Column.FieldName.StartsWith("WOB", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    var type = ECenterDictType.WOBUnit;
+                    var type = ECenterDictType.WobUnit;
                     var items = menuService.GetWobUnit();
                     SetMenuItem(type, e, items);
                 }
                 // Depth and interval columns all use the MD unit list.
                 if (e.MenuInfo.Column.FieldName.StartsWith("MDIn", StringComparison.CurrentCultureIgnoreCase) || e.MenuInfo.Column.FieldName.StartsWith("MDOut", StringComparison.CurrentCultureIgnoreCase) || e.MenuInfo.Column.FieldName.StartsWith("Interval", StringComparison.CurrentCultureIgnoreCase) || e.MenuInfo.Column.FieldName.StartsWith("TVDIn", StringComparison.CurrentCultureIgnoreCase) || e.MenuInfo.Column.FieldName.StartsWith("TVDOut", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    var type = ECenterDictType.MDUnit;
+                    var type = ECenterDictType.MdInUnit;
                     var items = menuService.GetMdUnit();
                     SetMenuItem(type, e, items);
                 }
@@ -478,10 +478,10 @@ namespace CymeDor.Client
             }
 
             var row = grid.GetRow(TableView.FocusedRowHandle) as ClientSingleWellDetail;
-            // Pasting is refused when the focused row has a review status other than Rejected or
-            // Unaudited. This uses the same rule as TableView_OnShowingEditor. Only the focused
+            // Pasting is refused when the focused row has a review status other than Fail or
+            // WaitSubmit. This uses the same rule as TableView_OnShowingEditor. Only the focused
             // row is checked, not the rows below it that the paste also fills.
-            if (row != null && row.AuditStatus.HasValue && row.AuditStatus != EAuditStatus.Rejected && row.AuditStatus != EAuditStatus.Unaudited)
+            if (row != null && row.AuditStatus.HasValue && row.AuditStatus != EAuditStatus.Fail && row.AuditStatus != EAuditStatus.WaitSubmit)
             {
                 return;
             }

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Mvvm;
+using GalaSoft.MvvmLight.Messaging;
 using CymeDor.Common;
 using CymeDor.Entity;
 
@@ -16,11 +16,11 @@ namespace CymeDor.Client.UserControls
             InitializeComponent();
             // When the upload finishes, the save button becomes a close button, labelled in the
             // user's current language.
-            Messenger.Default.Register(this, StringKey.UploadComplated, (bool isComplate) =>
+            Messenger.Default.Register<bool>(this, StringKey.UploadComplated, (bool isComplate) =>
             {
                 if (isComplate)
                 {
-                    this.BtnSave.Content = GlobalUser.CurrentUser.CurrentLanguage == ELanguage.ZhCn ? "关闭" : "Close";
+                    this.BtnSave.Content = GlobalUser.CurrentUser.CurrentLanguage == ELanguage.Chinese ? "关闭" : "Close";
                 }
             });
         }

@@ -27,10 +27,10 @@ namespace CymeDor.Client.ViewModel
         ClientWellNameService wellNameSerive = Utility.CreateInstance<ClientWellNameService>();
 
         /// <summary>
-        /// This starting value uses an audit status the later replacements in ResetData and
-        /// SaveWellName never set.
+        /// Starts as WaitSubmit; the records ResetData and SaveWellName later put in its place
+        /// leave the audit status unset.
         /// </summary>
-        ClientWellName wellInfo = new ClientWellName() { AuditStatus = EAuditStatus.自动通过 };
+        ClientWellName wellInfo = new ClientWellName() { AuditStatus = EAuditStatus.WaitSubmit };
 
         public CreateWellViewModel()
         {
@@ -43,9 +43,9 @@ namespace CymeDor.Client.ViewModel
                 instance = this;
             // Countries load with an empty parent code. Work areas also load in full up front, so
             // a work area can be picked before any of its parents.
-            List<CenterArea> cityList = commonDataService.GetAreaList(EAreaLevel.国家, "");
+            List<CenterArea> cityList = commonDataService.GetAreaList(EAreaLevel.Country, "");
             CityList = new ObservableCollection<CenterArea>(cityList);
-            List<CenterArea> workAreaList = commonDataService.GetAreaList(EAreaLevel.采油区, "");
+            List<CenterArea> workAreaList = commonDataService.GetAreaList(EAreaLevel.WorkerArea, "");
             WorkAreaList = new ObservableCollection<CenterArea>(workAreaList);
         }
      
@@ -96,7 +96,7 @@ namespace CymeDor.Client.ViewModel
                     {
                         // A new country reloads BigAreaList, but the big area chosen earlier is
                         // neither cleared nor checked against the new list.
-                        var list = GetAreaData(EAreaLevel.大区, seletedArea.AreaCode);
+                        var list = GetAreaData(EAreaLevel.BigArea, seletedArea.AreaCode);
                         BigAreaList = new ObservableCollection<CenterArea>(list);
                     }
                     RaisePropertyChanged("SelectedArea");
@@ -147,7 +147,7 @@ namespace CymeDor.Client.ViewModel
                     }
                     else
                     {
-                        var list = GetAreaData(EAreaLevel.油田, selectedBigArea.AreaCode);
+                        var list = GetAreaData(EAreaLevel.Oil, selectedBigArea.AreaCode);
                         OilList = new ObservableCollection<CenterArea>(list);
                     }
 
@@ -190,7 +190,7 @@ namespace CymeDor.Client.ViewModel
                     }
                     else
                     {
-                        var list = GetAreaData(EAreaLevel.采油厂, selectedOilList.AreaCode);
+                        var list = GetAreaData(EAreaLevel.OilArea, selectedOilList.AreaCode);
                         OilAreaList = new ObservableCollection<CenterArea>(list);
                     }
 
@@ -241,7 +241,7 @@ namespace CymeDor.Client.ViewModel
                     }
                     else
                     {
-                        var list = GetAreaData(EAreaLevel.采油区, selectedOilArea.AreaCode);
+                        var list = GetAreaData(EAreaLevel.WorkerArea, selectedOilArea.AreaCode);
                         // The existing CenterArea objects are reused rather than swapped for the
                         // fetched ones, so a bound selection keeps matching by reference. If a
                         // fetched code is not in the old list, FirstOrDefault adds a null entry.
@@ -425,7 +425,7 @@ namespace CymeDor.Client.ViewModel
             // above resolved, because each setter reloads the list the next lookup reads.
             if (selectedWorkerAreaValue != null && SelectedOilArea == null)
             {
-                CenterParentArea areas = commonDataService.GetParentAreaList(selectedWorkerAreaValue.AreaCode, EAreaLevel.采油区);
+                CenterParentArea areas = commonDataService.GetParentAreaList(selectedWorkerAreaValue.AreaCode, EAreaLevel.WorkerArea);
                 SelectedArea = CityList?.FirstOrDefault(x => x.SysNo == areas?.CountryLevel?.SysNo);
                 if (SelectedArea != null)
                 {
@@ -502,11 +502,11 @@ namespace CymeDor.Client.ViewModel
                 ClientHelper.ShowInfoMessageBox(msg);
                 return executeStatues;
             }
-            // Saving a returned record resubmits it: the status goes back to auto-approved and the
+            // Saving a returned record resubmits it: the status goes back to WaitSubmit and the
             // centre's return message is cleared.
-            if (WellInfo.AuditStatus == EAuditStatus.退回)
+            if (WellInfo.AuditStatus == EAuditStatus.Fail)
             {
-                wellInfo.AuditStatus = EAuditStatus.自动通过;
+                wellInfo.AuditStatus = EAuditStatus.WaitSubmit;
                 wellInfo.CenterBackMsg = string.Empty;
             }
             // A SysNo below 1 means a new record. The service's positive return is stored as SysNo
@@ -560,7 +560,7 @@ namespace CymeDor.Client.ViewModel
             // Each level is selected in order, and its setter loads the list the next level reads.
             // If a parent cannot be matched, later lists stay null and their selections are
             // skipped.
-            CenterParentArea areas = commonDataService.GetParentAreaList(WellInfo.AreaCode, EAreaLevel.采油区);
+            CenterParentArea areas = commonDataService.GetParentAreaList(WellInfo.AreaCode, EAreaLevel.WorkerArea);
             SelectedArea = CityList?.FirstOrDefault(x => x.SysNo == areas?.CountryLevel?.SysNo);
             if (BigAreaList != null)
             {

@@ -253,7 +253,7 @@ namespace CymeDor.Client.ViewModel
                 var qF = new QF_ClientSingleWell()
                 {
                     WellCode = this.SelectedWell?.WellCode,
-                    Status = EStatus.Effective,
+                    Status = EStatus.Valid,
                 };
                 // An audit status with an empty code leaves AuditStatus unset on the query. The
                 // code is converted to an int and then cast to EAuditStatus, so the dictionary
@@ -301,7 +301,7 @@ namespace CymeDor.Client.ViewModel
             var qF = new QF_ClientSingleWell()
             {
                 WellCode = this.SelectedWell?.WellCode,
-                Status = EStatus.Effective,
+                Status = EStatus.Valid,
             };
             if (this.SelectedAuditStatus != null && !string.IsNullOrEmpty(this.SelectedAuditStatus.DictCode))
                 qF.AuditStatus = (EAuditStatus?)ConvertHelper.ToInt(this.SelectedAuditStatus?.DictCode);
@@ -490,7 +490,7 @@ namespace CymeDor.Client.ViewModel
                     // single-well records.
                     if (flag == "3")
                     {
-                        var singleWellitemRows = instance.WellData.WellItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.Submitted).ToList();
+                        var singleWellitemRows = instance.WellData.WellItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
                         // When no deletable row is checked, the command falls back to the
                         // currently selected row. That row may be null or awaiting audit, and the
                         // delete methods check the audit status again.
@@ -502,13 +502,13 @@ namespace CymeDor.Client.ViewModel
                     }
                     else if (flag == "2")
                     {
-                        var drillingBitRows = instance.DrillingBitData.DrillingBitItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.Submitted).ToList();
+                        var drillingBitRows = instance.DrillingBitData.DrillingBitItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
                         drillingBitRows = drillingBitRows.Any() ? drillingBitRows : new List<ClientFineDrill> { instance.SelectedDrillingRow };
                         instance.DelFineDrill(drillingBitRows);
                     }
                     else if (flag == "1")
                     {
-                        var rows = instance.SingleWellData.SingleWellList.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.Submitted).ToList();
+                        var rows = instance.SingleWellData.SingleWellList.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
                         rows = rows.Any() ? rows : new List<ClientSingleWell> { instance.SelectedSingleWell };
                         instance.DeleteSingleWell(rows);
                     }
@@ -536,7 +536,7 @@ namespace CymeDor.Client.ViewModel
         private void DelFineDrill(List<ClientFineDrill> rows)
         {
             // A single row awaiting audit blocks the whole batch. No partial delete happens.
-            if (rows.Any(row => row.AuditStatus == EAuditStatus.Submitted))
+            if (rows.Any(row => row.AuditStatus == EAuditStatus.WaitAudit))
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_WaitAuditNoDelete);
                 return;
@@ -562,7 +562,7 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         private void DeleteClientWellName(List<ClientWellName> rows)
         {
-            if (rows.Any(row => row.AuditStatus == EAuditStatus.Submitted))
+            if (rows.Any(row => row.AuditStatus == EAuditStatus.WaitAudit))
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_WaitAuditNoDelete);
                 return;
@@ -590,7 +590,7 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         private bool DeleteSingleWell(List<ClientSingleWell> rows)
         {
-            if (rows.Any(row => row.AuditStatus == EAuditStatus.Submitted))
+            if (rows.Any(row => row.AuditStatus == EAuditStatus.WaitAudit))
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_WaitAuditNoDelete);
                 return false;
@@ -602,7 +602,7 @@ namespace CymeDor.Client.ViewModel
             { SingleWellSysNos = rows.Select(x => x.SysNo).ToList() });
             // Records whose detail rows await audit cannot be deleted either. The details are
             // queried before confirmation, and that same list is what gets deleted afterwards.
-            if (singleWellDetailList.Any(r => r.AuditStatus == EAuditStatus.Submitted))
+            if (singleWellDetailList.Any(r => r.AuditStatus == EAuditStatus.WaitAudit))
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_DetailWaitAuditNoDelete);
                 return false;
@@ -734,11 +734,12 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         private void UploadData()
         {
-            // Only rows that are both checked and rejected are offered for upload. The three
+            // Only rows that are both checked and still to submit (WaitSubmit, the status
+            // UploadDataViewModel re-queries wells and bits by) are offered for upload. The three
             // queries are deferred, so they are evaluated again at each Any and Select call.
-            var warelistrows = SingleWellData.SingleWellList.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.Rejected);
-            var bitlistrows = DrillingBitData.DrillingBitItems.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.Rejected);
-            var welllistrows = WellData.WellItems.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.Rejected);
+            var warelistrows = SingleWellData.SingleWellList.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.WaitSubmit);
+            var bitlistrows = DrillingBitData.DrillingBitItems.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.WaitSubmit);
+            var welllistrows = WellData.WellItems.Where(x => x.IsSelected && x.AuditStatus == EAuditStatus.WaitSubmit);
 
             if (!welllistrows.Any() && !bitlistrows.Any() && !warelistrows.Any())
             {

@@ -129,7 +129,7 @@ namespace CymeDor.Client.ViewModel
                     //完成上一步骤
                     if (taskItems.Any() && taskItems.Last().DownLoadStatus != DownloadFlag.Error)
                     {
-                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Success;
+                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Complate;
                     }
                     // A null info or empty MsgKey only finishes the previous step and adds no new
                     // row, so the service can close its final step this way.
@@ -138,7 +138,7 @@ namespace CymeDor.Client.ViewModel
                         return;
                     }
                     //存在扩展参数时
-                    taskItems.Add(new DownLoadInfo() { TaskName = downLoadInfo.ExtendMessage != null && downLoadInfo.ExtendMessage.Any() ? string.Format(ClientHelper.GetResourceValue(downLoadInfo.MsgKey), downLoadInfo.ExtendMessage) : ClientHelper.GetResourceValue(downLoadInfo.MsgKey), DownLoadStatus = downLoadStatus ?? DownloadFlag.Init });
+                    taskItems.Add(new DownLoadInfo() { TaskName = downLoadInfo.ExtendMessage != null && downLoadInfo.ExtendMessage.Any() ? string.Format(ClientHelper.GetResourceValue(downLoadInfo.MsgKey), downLoadInfo.ExtendMessage) : ClientHelper.GetResourceValue(downLoadInfo.MsgKey), DownLoadStatus = downLoadStatus ?? DownloadFlag.Doing });
                 });
             };
 
@@ -150,12 +150,12 @@ namespace CymeDor.Client.ViewModel
                 // a full sync.
                 if (isAll)
                 {
-                    service.UserDataSync(actionFun, EUserDataSyncType.Full);
+                    service.UserDataSync(actionFun, EUserDataSyncType.All);
                 }
                 //下载数据完成
                 if (taskItems.All(r => r.DownLoadStatus != DownloadFlag.Error))
                 {
-                    actionFun.Invoke(new DownLoadInfo() { MsgKey = ShowMessageKey.DownloadData_Finsh }, DownloadFlag.Success);
+                    actionFun.Invoke(new DownLoadInfo() { MsgKey = ShowMessageKey.DownloadData_Finsh }, DownloadFlag.Complate);
                 }
             });
 

@@ -179,7 +179,7 @@ namespace CymeDor.Client.ViewModel
         /// <summary>
         /// 钻头信息
         /// </summary>
-        private ClientFineDrill currentInfo = new ClientFineDrill() { AuditStatus = EAuditStatus.UnUpload };
+        private ClientFineDrill currentInfo = new ClientFineDrill() { AuditStatus = EAuditStatus.WaitSubmit };
 
         /// <summary>
         /// 获取或设置 钻头信息
@@ -236,7 +236,7 @@ namespace CymeDor.Client.ViewModel
                     selectedWell = value;
                     // The area display is looked up again each time the well changes. A null well
                     // gives an empty AreaShow, so bindings never see null.
-                    WellAreaShow = selectedWell != null ? commonDataService.GetParentAreaShow(selectedWell.AreaCode, EAreaLevel.Well) : new AreaShow();
+                    WellAreaShow = selectedWell != null ? commonDataService.GetParentAreaShow(selectedWell.AreaCode, EAreaLevel.WorkerArea) : new AreaShow();
                     RaisePropertyChanged("SelectedWell");
                 }
             }
@@ -328,11 +328,11 @@ namespace CymeDor.Client.ViewModel
                 ClientHelper.ShowInfoMessageBox(validMsg);
                 return false;
             }
-            //数据已保存但未上传时，将改变上传状态为继续保存
-            if (CurrentInfo.AuditStatus == EAuditStatus.Save)
+            //审核拒绝的数据再次保存时，清空中心退回信息并改为待提交
+            if (CurrentInfo.AuditStatus == EAuditStatus.Fail)
             {
                 CurrentInfo.CenterBackMsg = string.Empty;
-                CurrentInfo.AuditStatus = EAuditStatus.UnUpload;
+                CurrentInfo.AuditStatus = EAuditStatus.WaitSubmit;
             }
 
             bool result = true;
@@ -446,7 +446,7 @@ namespace CymeDor.Client.ViewModel
                 //加载实体数据
                 CurrentInfo = service.LoadFineDrillInfoBySysNo(sysNo.Value);
                 //加载井名数据
-                var wellCollection = wellService.QueryData(new QF_CenterWellName() { Status = EStatus.Enable, OrWellCode = CurrentInfo.WellCode });
+                var wellCollection = wellService.QueryData(new QF_CenterWellName() { Status = EStatus.Valid, OrWellCode = CurrentInfo.WellCode });
                 Wells = new ObservableCollection<CenterWellName>(wellCollection);
 
                 //设定井
@@ -468,7 +468,7 @@ namespace CymeDor.Client.ViewModel
             }
             else
             {
-                var wellCollection = wellService.QueryData(new QF_CenterWellName() { Status = EStatus.Enable });
+                var wellCollection = wellService.QueryData(new QF_CenterWellName() { Status = EStatus.Valid });
                 Wells = new ObservableCollection<CenterWellName>(wellCollection);
             }
         }
@@ -478,7 +478,7 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         public void ResetData()
         {
-            // The new record is created without AuditStatus UnUpload, unlike the field's initial
+            // The new record is created without AuditStatus WaitSubmit, unlike the field's initial
             // value, so it carries the enum's default.
             CurrentInfo = new ClientFineDrill();
             SelectedWell = null;

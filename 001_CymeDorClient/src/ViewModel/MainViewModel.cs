@@ -84,17 +84,17 @@ namespace CymeDor.Client.ViewModel
             { 
                 changeLanguage = changeLanguage ?? new RelayCommand(() =>
                 {
-                    // Toggles between ELanguage.中文 and ELanguage.English. Any other current value
-                    // falls back to ELanguage.中文.
-                    var language = ELanguage.中文;
+                    // Toggles between ELanguage.Chinese and ELanguage.English. Any other current value
+                    // falls back to ELanguage.Chinese.
+                    var language = ELanguage.Chinese;
 
                     switch (GlobalUser.CurrentUser.CurrentLanguage)
                     {
-                        case ELanguage.中文:
+                        case ELanguage.Chinese:
                             language = ELanguage.English;
                             break;
                         case ELanguage.English:
-                            language = ELanguage.中文;
+                            language = ELanguage.Chinese;
                             break;
                         default:
                             break;

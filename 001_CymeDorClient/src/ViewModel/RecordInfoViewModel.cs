@@ -92,7 +92,7 @@ namespace CymeDor.Client.ViewModel
             BtnYesCmd = new RelayCommand(() =>
             {
                 // This ignores a second click while a save is running.
-                if (BtnExecuteStatus == ExecuteStatus.Execute)
+                if (BtnExecuteStatus == ExecuteStatus.Doing)
                 {
                     return;
                 }
@@ -843,7 +843,7 @@ namespace CymeDor.Client.ViewModel
         /// 加载个数据方法
         /// </summary>
         /// <param name="sysNo"></param>
-        public void LoadData(int? sysNo)
+        public void LoadData(int? sysNo = null)
         {
             ResetData();
             isEdit = sysNo == null ? false : true;
@@ -962,9 +962,9 @@ namespace CymeDor.Client.ViewModel
                         this.SingleWellDetails = new ObservableCollection<ClientSingleWellDetail>(result.SingleWellDetails);
                         if (this.SingleWellDetails != null && this.SingleWellDetails.Any())
                         {
-                            // Size type is fixed only when no stored run is Refused or Withdraw.
+                            // Size type is fixed only when no stored run is Fail.
                             // The current size type comes from the first run.
-                            var allow = this.SingleWellDetails.All(x => x.AuditStatus != EAuditStatus.Refused && x.AuditStatus != EAuditStatus.Withdraw);
+                            var allow = this.SingleWellDetails.All(x => x.AuditStatus != EAuditStatus.Fail);
                             this.SingleWellInfo.FixSizeType = allow;
 
                             this.SingleWellInfo.CurrentBitSizeType = this.SingleWellDetails.FirstOrDefault().BitSizeType;
@@ -1178,8 +1178,8 @@ namespace CymeDor.Client.ViewModel
         /// <param name="sizeType"></param>
         private void CheckSingleWellDetail(EBitSizeType sizeType)
         {
-            // Refused and Withdraw runs, and runs already of the chosen type, keep their size.
-            var filterItem = this.SingleWellDetails.Where(x => x.AuditStatus != EAuditStatus.Refused && x.AuditStatus != EAuditStatus.Withdraw && x.BitSizeType != sizeType);
+            // Fail runs, and runs already of the chosen type, keep their size.
+            var filterItem = this.SingleWellDetails.Where(x => x.AuditStatus != EAuditStatus.Fail && x.BitSizeType != sizeType);
             if (filterItem != null && filterItem.Any())
             {
                 foreach (var detail in filterItem)
@@ -1204,31 +1204,31 @@ namespace CymeDor.Client.ViewModel
         private void GetSelectedUnit(UnitTypeInfo item)
         {
             ECenterDictType type = item.UnitType;
-            if (type == ECenterDictType.FlowUtilType)
+            if (type == ECenterDictType.FlowRateUnit)
             {
                 this.UnitFlowRate = item.Data;
             }
-            else if (type == ECenterDictType.DhRpmUtilType)
+            else if (type == ECenterDictType.DhRpmUnit)
             {
                 this.UnitDhRpm = item.Data;
             }
-            else if (type == ECenterDictType.SppUtilType)
+            else if (type == ECenterDictType.SppUnit)
             {
                 this.UnitSpp = item.Data;
             }
-            else if (type == ECenterDictType.SufaceRpmUtilType)
+            else if (type == ECenterDictType.SurfaceRpmUnit)
             {
                 this.UnitSurfaceRpm = item.Data;
             }
-            else if (type == ECenterDictType.TorqueUtilType)
+            else if (type == ECenterDictType.TorqueUnit)
             {
                 this.UnitTorque = item.Data;
             }
-            else if (type == ECenterDictType.WobUtilType)
+            else if (type == ECenterDictType.WobUnit)
             {
                 this.UnitWob = item.Data;
             }
-            else if (type == ECenterDictType.MdUtilType)
+            else if (type == ECenterDictType.MdInUnit)
             {
                 // Choosing an MD unit also picks the first ROP unit whose ShowName contains the MD
                 // ShowName. If there is none, ROP stays as it was, after whatever the UnitMd
@@ -1242,11 +1242,11 @@ namespace CymeDor.Client.ViewModel
                 }
                 
             }
-            else if (type == ECenterDictType.RopUtilType)
+            else if (type == ECenterDictType.RopUnit)
             {
                 this.UnitRop = item.Data;
             }
-            else if (type == ECenterDictType.MWUtilType)
+            else if (type == ECenterDictType.MWUnit)
             {
                 this.UnitMw = item.Data;
             }
@@ -1258,7 +1258,7 @@ namespace CymeDor.Client.ViewModel
         internal void ResetData()
         {
             // 编辑/新建 数据清空
-            BtnExecuteStatus = ExecuteStatus.None;
+            BtnExecuteStatus = ExecuteStatus.Defalut;
             SelectedClientWellName = null;
             SelectedContractor = null;
             SelectedContractorType = null;
@@ -1290,21 +1290,21 @@ namespace CymeDor.Client.ViewModel
                 return checkRetValue;
             }
 
-            BtnExecuteStatus = ExecuteStatus.Execute;
+            BtnExecuteStatus = ExecuteStatus.Doing;
 
             bool saveDetailSingleWell = true;
 
 
             //解决保存分支和重新上传水线的做法
             //如果Aduit存在且存在一部分的详情 那么整单就是新增
-            if (this.SingleWellInfo.AuditStatus == EAuditStatus.Refused)
+            if (this.SingleWellInfo.AuditStatus == EAuditStatus.Fail)
             {
                 if (this.SingleWellDetails != null)
                 {
                     //如果发生详情新增的情况
                     if (this.SingleWellDetails.Any(r => r.SysNo <= 0))
                     {
-                        this.SingleWellInfo.UploadStatus = EUploadStatus.Checking;
+                        this.SingleWellInfo.UploadStatus = EUploadStatus.WaitUpload;
                         //解决审核不通过的重新上传
                         this.SingleWellInfo.Auditor = "";
                     }
@@ -1325,17 +1325,17 @@ namespace CymeDor.Client.ViewModel
                 service.UpdateWelllatAndLng(item);
             }
 
-            // An edited record is reset to Unknown and sent back to Checking on save.
-            if (this.SingleWellInfo.AuditStatus == EAuditStatus.Edited)  //编辑状态  水线点击保存为 已上传 状态
+            // A Fail record is reset to WaitSubmit and sent back to WaitUpload on save.
+            if (this.SingleWellInfo.AuditStatus == EAuditStatus.Fail)
             {
-                this.SingleWellInfo.AuditStatus = EAuditStatus.Unknown;
-                this.SingleWellInfo.UploadStatus = EUploadStatus.Checking;
+                this.SingleWellInfo.AuditStatus = EAuditStatus.WaitSubmit;
+                this.SingleWellInfo.UploadStatus = EUploadStatus.WaitUpload;
             }
 
-            // Any edited, unknown or new run also puts the whole record back to Checking.
-            if (this.SingleWellDetails.Any(r => r.AuditStatus == EAuditStatus.Edited || r.AuditStatus == EAuditStatus.Unknown || r.SysNo <= 0))
+            // Any Fail, WaitSubmit or new run also puts the whole record back to WaitUpload.
+            if (this.SingleWellDetails.Any(r => r.AuditStatus == EAuditStatus.Fail || r.AuditStatus == EAuditStatus.WaitSubmit || r.SysNo <= 0))
             {
-                this.SingleWellInfo.UploadStatus = EUploadStatus.Checking;
+                this.SingleWellInfo.UploadStatus = EUploadStatus.WaitUpload;
             }
 
             this.SingleWellInfo.CenterBackMsg = string.Empty;
@@ -1361,9 +1361,9 @@ namespace CymeDor.Client.ViewModel
                     detail.MWUnit = UnitMw?.DictCode;
 
                     detail.CenterBackMsg = string.Empty;
-                    if (detail.AuditStatus == EAuditStatus.Edited)
+                    if (detail.AuditStatus == EAuditStatus.Fail)
                     {
-                        detail.AuditStatus = EAuditStatus.Unknown;
+                        detail.AuditStatus = EAuditStatus.WaitSubmit;
                     }
 
                     detail.SingleWellSysNo = this.SingleWellInfo.SysNo;
@@ -1377,9 +1377,9 @@ namespace CymeDor.Client.ViewModel
             #endregion
 
 
-            // The status becomes Successful even when a save call returned false. The return value
+            // The status becomes Complated even when a save call returned false. The return value
             // below carries the outcome.
-            BtnExecuteStatus = ExecuteStatus.Successful;  //执行成功才可以关闭页面
+            BtnExecuteStatus = ExecuteStatus.Complated;  //执行成功才可以关闭页面
 
             // A non-short-circuit &. The detail save has already run either way, and both results
             // must be true.
@@ -1529,8 +1529,8 @@ namespace CymeDor.Client.ViewModel
         /// <returns></returns>
         private bool DeleteDetail(ClientSingleWellDetail item)
         {
-            // Refused and Withdraw runs are never deleted.
-            if (item.AuditStatus == EAuditStatus.Withdraw || item.AuditStatus == EAuditStatus.Refused)
+            // Fail runs are never deleted.
+            if (item.AuditStatus == EAuditStatus.Fail)
             {
                 return false;
             }
@@ -1551,8 +1551,8 @@ namespace CymeDor.Client.ViewModel
         private IEnumerable<ClientSingleWellDetail> LoadSingleDetailsByWellSysno(int wellSysno)
         {
             var service = Utility.CreateInstance<ClientSingleWellDetailService>();
-            // Only runs with Effective status for this well are loaded.
-            var detailQfEntity = new QF_ClientSingleWellDetail() { SingleWellSysNo = wellSysno, Status = EStatus.Effective };
+            // Only runs with Valid status for this well are loaded.
+            var detailQfEntity = new QF_ClientSingleWellDetail() { SingleWellSysNo = wellSysno, Status = EStatus.Valid };
             var items = service.QueryData(detailQfEntity);
             if (items != null && items.Any())
             {

@@ -69,7 +69,7 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         public void RestViewData()
         {
-            UploadStatus = EUploadStatus.NoCount;
+            UploadStatus = EUploadStatus.WaitUpload;
             UploadWellSysnos = new List<int>();
             UploadFineDrillingSysnos = new List<int>();
             UploadRecordSysnos = new List<int>();
@@ -78,10 +78,10 @@ namespace CymeDor.Client.ViewModel
 
         public async void UpLoadData(ObservableCollection<DownLoadInfo> taskItems)
         {
-            UploadStatus = EUploadStatus.Upload;
-            // Progress protocol for every call: a trailing Runing row is first closed, as Error if
-            // Error is passed, otherwise as Success. Then a row for downLoadInfo is appended,
-            // Runing when the status is null. Passing null info only closes the open row.
+            UploadStatus = EUploadStatus.Uploading;
+            // Progress protocol for every call: a trailing Doing row is first closed, as Error if
+            // Error is passed, otherwise as Complate. Then a row for downLoadInfo is appended,
+            // Doing when the status is null. Passing null info only closes the open row.
             Action<DownLoadInfo, DownloadFlag?> actionFun = new Action<DownLoadInfo, DownloadFlag?>((downLoadInfo, downLoadStatus) =>
             {
                 // The callback is invoked from the Task.Run thread and from the sync service. The
@@ -89,9 +89,9 @@ namespace CymeDor.Client.ViewModel
                 // row is in place.
                 App.Current.Dispatcher.Invoke(() =>
                 {
-                    if (taskItems.Any() && taskItems.Last().DownLoadStatus == DownloadFlag.Runing)
+                    if (taskItems.Any() && taskItems.Last().DownLoadStatus == DownloadFlag.Doing)
                     {
-                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Success;
+                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Complate;
                     }
 
                     if (downLoadInfo == null || string.IsNullOrWhiteSpace(downLoadInfo.MsgKey))
@@ -102,7 +102,7 @@ namespace CymeDor.Client.ViewModel
                     string commandName = downLoadInfo.ExtendMessage != null && ((object[])downLoadInfo.ExtendMessage).Any()
                             ? string.Format(ClientHelper.GetResourceValue(downLoadInfo.MsgKey), (object[])downLoadInfo.ExtendMessage) : ClientHelper.GetResourceValue(downLoadInfo.MsgKey)
                         ;
-                    taskItems.Add(new DownLoadInfo { TaskName = commandName, DownLoadStatus = downLoadStatus.HasValue ? downLoadStatus.Value : DownloadFlag.Runing });
+                    taskItems.Add(new DownLoadInfo { TaskName = commandName, DownLoadStatus = downLoadStatus.HasValue ? downLoadStatus.Value : DownloadFlag.Doing });
                 });
             });
 
@@ -110,20 +110,20 @@ namespace CymeDor.Client.ViewModel
             await Task.Run(() =>
             {
                 // This row is added already finished, so the next call has nothing to close.
-                actionFun.Invoke(new DownLoadInfo(ShowMessageKey.DownloadData_ConnectsStart), DownloadFlag.Success);
+                actionFun.Invoke(new DownLoadInfo(ShowMessageKey.DownloadData_ConnectsStart), DownloadFlag.Complate);
                 if (this.UploadWellSysnos != null && this.UploadWellSysnos.Any())
                 {
                     var wellNameService = Utility.CreateInstance<ClientWellNameService>();
-                    var wellNameQueryCriteria = new QF_ClientWellName() { Status = CymeDor.Entity.EStatus.Enable, AuditStatus = CymeDor.Entity.EAuditStatus.NOChecked, SysNoList = this.UploadWellSysnos };
+                    var wellNameQueryCriteria = new QF_ClientWellName() { Status = CymeDor.Entity.EStatus.Valid, AuditStatus = CymeDor.Entity.EAuditStatus.WaitSubmit, SysNoList = this.UploadWellSysnos };
                     var wells = wellNameService.QueryData(wellNameQueryCriteria);
                     if (!wells.Any())
                     {
-                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_WellNoArny), DownloadFlag.Success);
+                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_WellNoArny), DownloadFlag.Complate);
                     }
-                    // Left Runing; the service's own calls or the null call below close it.
+                    // Left Doing; the service's own calls or the null call below close it.
                     actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_WellUpload), null);
                     dataSyncService.UploadWellNameData(wells.ToList(), actionFun);
-                    // Closes whatever row the service left Runing, as Success.
+                    // Closes whatever row the service left Doing, as Complate.
                     actionFun.Invoke(null, null);
                     // Sent on a pool thread without waiting, so reload handlers do not hold up the
                     // next upload step.
@@ -133,11 +133,11 @@ namespace CymeDor.Client.ViewModel
                 if (this.UploadFineDrillingSysnos != null && this.UploadFineDrillingSysnos.Any())
                 {
                     var fineDrillService = Utility.CreateInstance<ClientFineDrillService>();
-                    var fineDrillQueryCriteria = new QF_ClientFineDrill() { Status = CymeDor.Entity.EStatus.Enable, AuditStatus = CymeDor.Entity.EAuditStatus.NOChecked, SysNoList = this.UploadFineDrillingSysnos };
+                    var fineDrillQueryCriteria = new QF_ClientFineDrill() { Status = CymeDor.Entity.EStatus.Valid, AuditStatus = CymeDor.Entity.EAuditStatus.WaitSubmit, SysNoList = this.UploadFineDrillingSysnos };
                     var finleDrills = fineDrillService.QueryData(fineDrillQueryCriteria);
                     if (!finleDrills.Any())
                     {
-                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_DrillNoArny), DownloadFlag.Success);
+                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_DrillNoArny), DownloadFlag.Complate);
                         return;
                     }
                     actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_DrillUpload), null);
@@ -149,21 +149,21 @@ namespace CymeDor.Client.ViewModel
                 if (this.UploadRecordSysnos != null && this.UploadRecordSysnos.Any())
                 {
                     var singleWellService = Utility.CreateInstance<ClientSingleWellService>();
-                    // Records are selected by UploadStatus = UploadReady, not by audit status as
+                    // Records are selected by UploadStatus = WaitUpload, not by audit status as
                     // wells and bits are.
-                    var singleWellQueryCriteria = new QF_ClientSingleWell() { Status = CymeDor.Entity.EStatus.Enable, UploadStatus = EUploadStatus.UploadReady, SysNoList = this.UploadRecordSysnos };
+                    var singleWellQueryCriteria = new QF_ClientSingleWell() { Status = CymeDor.Entity.EStatus.Valid, UploadStatus = EUploadStatus.WaitUpload, SysNoList = this.UploadRecordSysnos };
                     var singleWells = singleWellService.QueryData(singleWellQueryCriteria);
                     if (!singleWells.Any())
                     {
-                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_SingleWellNoArny), DownloadFlag.Success);
+                        actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_SingleWellNoArny), DownloadFlag.Complate);
                     }
                     //装载详细
                     var singleWellDetailService = Utility.CreateInstance<ClientSingleWellDetailService>();
-                    // One detail query per record. Only enabled, unchecked details are attached
+                    // One detail query per record. Only Valid, WaitSubmit details are attached
                     // before upload.
                     singleWells.ToList().ForEach(item =>
                     {
-                        item.Detail = singleWellDetailService.QueryData(new QF_ClientSingleWellDetail() { SingleWellSysNo = item.SysNo, Status = EStatus.Enable, AuditStatus = EAuditStatus.NOChecked }).ToList();
+                        item.Detail = singleWellDetailService.QueryData(new QF_ClientSingleWellDetail() { SingleWellSysNo = item.SysNo, Status = EStatus.Valid, AuditStatus = EAuditStatus.WaitSubmit }).ToList();
                     });
                     actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_SingelWellUpload), null);
                     dataSyncService.UploadSingleWellData(singleWells.ToList(), actionFun);
@@ -182,7 +182,7 @@ namespace CymeDor.Client.ViewModel
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.UploadData_Finsh); ;
             }
-            UploadStatus = EUploadStatus.Finsh;
+            UploadStatus = EUploadStatus.UploadSuccess;
         }
     }
 }

@@ -53,7 +53,7 @@ namespace CymeDor.Client.ViewModel
             {
                 btnSyncUserInfoCmd = btnSyncUserInfoCmd ?? new RelayCommand(() =>
                 {
-                    DownloadStatus = DownloadFlag.Runing;
+                    DownloadStatus = DownloadFlag.Doing;
                     SyncUserInfo(SelectedSyncType, UserInfoTaskItems);
                 });
                 return btnSyncUserInfoCmd;
@@ -64,15 +64,15 @@ namespace CymeDor.Client.ViewModel
         {
             // The same bound collection is reused and emptied, not replaced.
             taskItems.Clear();
-            // Same progress protocol as the upload screen: close the trailing Runing row, then
+            // Same progress protocol as the upload screen: close the trailing Doing row, then
             // append a row for the new info. Null info only closes.
             Action<DownLoadInfo, DownloadFlag?> actionFun = new Action<DownLoadInfo, DownloadFlag?>((downLoadInfo, downLoadStatus) =>
             {
                 App.Current.Dispatcher.Invoke(() =>
                 {
-                    if (taskItems.Any() && taskItems.Last().DownLoadStatus == DownloadFlag.Runing)
+                    if (taskItems.Any() && taskItems.Last().DownLoadStatus == DownloadFlag.Doing)
                     {
-                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Success;
+                        taskItems.Last().DownLoadStatus = downLoadStatus == DownloadFlag.Error ? DownloadFlag.Error : DownloadFlag.Complate;
                     }
 
                     //数据为空继续
@@ -89,17 +89,17 @@ namespace CymeDor.Client.ViewModel
                     {
                         return;
                     }
-                    taskItems.Add(new DownLoadInfo { TaskName = commandName, DownLoadStatus = downLoadStatus.HasValue ? downLoadStatus.Value : DownloadFlag.Runing });
+                    taskItems.Add(new DownLoadInfo { TaskName = commandName, DownLoadStatus = downLoadStatus.HasValue ? downLoadStatus.Value : DownloadFlag.Doing });
                 });
             });
             CenterDataSyncService centerDataSyncService = new CenterDataSyncService();
             await Task.Factory.StartNew(() =>
             {
-                actionFun.Invoke(new DownLoadInfo(ShowMessageKey.DownloadData_ConnectsStart), DownloadFlag.Success);
+                actionFun.Invoke(new DownLoadInfo(ShowMessageKey.DownloadData_ConnectsStart), DownloadFlag.Complate);
                 centerDataSyncService.CenterBaseDataSync(actionFun);
                 // Runs only after base data sync has returned and before any user data sync.
                 CacheHelper.Clear();
-                // With the default OnlyUser, only base data is synced; user data needs All.
+                // With the default PersonData, only base data is synced; user data needs All.
                 if (type == EUserDataSyncType.All)
                 {
                     centerDataSyncService.UserDataSync(actionFun, EUserDataSyncType.All);
@@ -108,11 +108,11 @@ namespace CymeDor.Client.ViewModel
                 //如果同步都成功
                 if (taskItems.All(r => r.DownLoadStatus != DownloadFlag.Error))
                 {
-                    actionFun.Invoke(new DownLoadInfo { MsgKey = ShowMessageKey.DownloadData_Finsh }, DownloadFlag.Success);
+                    actionFun.Invoke(new DownLoadInfo { MsgKey = ShowMessageKey.DownloadData_Finsh }, DownloadFlag.Complate);
                 }
             });
             // Set before the message box, whatever the outcome.
-            DownloadStatus = DownloadFlag.Success;
+            DownloadStatus = DownloadFlag.Complate;
             if (taskItems.Any(r => r.DownLoadStatus == DownloadFlag.Error))
             {
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.DownloadData_Error);
@@ -135,7 +135,7 @@ namespace CymeDor.Client.ViewModel
             });
         }
 
-        private EUserDataSyncType selectedSyncType = EUserDataSyncType.OnlyUser;
+        private EUserDataSyncType selectedSyncType = EUserDataSyncType.PersonData;
         public EUserDataSyncType SelectedSyncType
         {
             get
