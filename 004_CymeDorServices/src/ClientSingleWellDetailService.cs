@@ -32,7 +32,7 @@ namespace CymeDor.Services
         }
 
         /// <summary>
-        /// 保存单井明细：自增ID小于等于0的新增（记为当前用户的有效数据并生成数据ID），其余更新
+        /// 保存单井明细：自增ID小于等于0的新增（记为当前用户的有效数据并生成数据ID，未设审核状态的记为待提交），其余更新
         /// </summary>
         /// <param name="items">单井明细，新增后写回自增ID</param>
         /// <returns>是否成功：true,false</returns>
@@ -44,6 +44,7 @@ namespace CymeDor.Services
                 item.DataId = Utility.GenerateGuid();
                 item.InUserCode = GlobalUser.CurrentUser.UserCode;
                 item.Status = (int)EStatus.Valid;
+                item.AuditStatus = item.AuditStatus ?? EAuditStatus.WaitSubmit;
                 item.SysNo = ClientSingleWellDetailDA.Insert(item);
             }
             return ClientSingleWellDetailDA.BatchUpdate(updateItems);

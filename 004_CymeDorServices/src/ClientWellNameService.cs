@@ -32,7 +32,7 @@ namespace CymeDor.Services
         }
 
         /// <summary>
-        /// 添加井名，记为当前用户的有效数据并生成数据ID
+        /// 添加井名，记为当前用户的有效数据并生成数据ID，未设审核状态的记为待提交
         /// </summary>
         /// <param name="info">井名实体类</param>
         /// <returns>返回自增ID</returns>
@@ -41,6 +41,7 @@ namespace CymeDor.Services
             info.DataId = Utility.GenerateGuid();
             info.InUserCode = GlobalUser.CurrentUser.UserCode;
             info.Status = (int)EStatus.Valid;
+            info.AuditStatus = info.AuditStatus ?? EAuditStatus.WaitSubmit;
             return ClientWellNameDA.Insert(info);
         }
 

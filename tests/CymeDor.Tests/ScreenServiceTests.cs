@@ -49,6 +49,7 @@ namespace CymeDor.Tests
 
             var well = service.LoadDataBySysNo(sysNo);
             Assert.Equal("新井", well.WellDesc);
+            Assert.Equal(EAuditStatus.WaitSubmit, well.AuditStatus);
             well.ChineseName = "井二改";
             Assert.True(service.Update(well) > 0);
             Assert.Equal("井二改", service.LoadDataBySysNo(sysNo).ChineseName);
@@ -65,6 +66,7 @@ namespace CymeDor.Tests
 
             var bit = service.LoadFineDrillInfoBySysNo(sysNo);
             Assert.Equal("SN2", bit.SerialNo);
+            Assert.Equal(EAuditStatus.WaitSubmit, bit.AuditStatus);
             bit.Descriptions = "磨损";
             Assert.True(service.Update(bit));
             Assert.Equal("磨损", service.LoadFineDrillInfoBySysNo(sysNo).Descriptions);
@@ -96,6 +98,7 @@ namespace CymeDor.Tests
 
             var left = detailService.QueryData(new QF_ClientSingleWellDetail { SingleWellSysNo = record.SysNo, Status = EStatus.Valid }).Single();
             Assert.Equal("12", left.Hours);
+            Assert.Equal(EAuditStatus.WaitSubmit, left.AuditStatus);
             Assert.Equal(1, recordService.LoadSingWellBySysNo(record.SysNo).DetailCount);
             Assert.Equal("45.1", wellService.QueryData(new QF_CenterWellName()).Single().Welllat);
         }
