@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
 using CymeDor.Common;
@@ -10,13 +12,14 @@ namespace CymeDor.Client.UserControls
     public partial class UcHelp : UserControl
     {
         /// <summary>
-        /// The Loaded and navigation handlers are empty; they only keep the XAML hooks wired.
+        /// Loaded shows Help\help.html from beside the executable; the navigation handler is empty.
         /// </summary>
         public UcHelp()
         {
             InitializeComponent();
             this.Loaded += (p, r) =>
             {
+                Browser.Navigate(new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Help", "help.html")));
             };
         }
 

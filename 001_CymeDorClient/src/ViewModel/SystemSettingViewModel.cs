@@ -212,6 +212,9 @@ namespace CymeDor.Client.ViewModel
         public bool SaveLoginUserInfo()
         {
             UserInfo.ClientDictSysNo = 1;
+            // UserInfo was read when this view model was built; the language may have been
+            // switched since.
+            UserInfo.Language = GlobalUser.CurrentUser.CurrentLanguage;
             // Trimming happens before CheckUserInfo, so a whitespace-only password fails
             // validation. UserName takes the trimmed code, while UserCode itself is left
             // untrimmed.
@@ -243,12 +246,15 @@ namespace CymeDor.Client.ViewModel
             }else
             {
                 isSuc = service.CreateUpdate(UserInfo);
-                // The new UserLoginInfo carries only the code and password. Other values on the
-                // previous CurrentUser are not copied over.
+                // The new UserLoginInfo carries the code and password and keeps the language and
+                // bit size type of the previous CurrentUser. Its token is dropped, so the next
+                // request logs in again.
                 GlobalUser.CurrentUser = new UserLoginInfo
                 {
                     UserCode = this.userInfo.UserCode,
-                    UserPsd = this.userInfo.UserPsd
+                    UserPsd = this.userInfo.UserPsd,
+                    CurrentLanguage = GlobalUser.CurrentUser.CurrentLanguage,
+                    BitSizeType = GlobalUser.CurrentUser.BitSizeType
                 };
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_SaveSuccess);
 
