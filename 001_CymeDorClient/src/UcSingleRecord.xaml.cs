@@ -121,6 +121,22 @@ namespace CymeDor.Client
             }
         }
 
+        /// <summary>
+        /// 保存前提交正在编辑的单元格（其值只在提交时写入明细），再执行保存命令
+        /// </summary>
+        private void BtnSave_OnClick(object sender, RoutedEventArgs e)
+        {
+            TableView.CommitEditing(true);
+        }
+
+        /// <summary>
+        /// 关闭前执行取消命令：清空记录并重新显示首页（加载记录时隐藏了首页）
+        /// </summary>
+        private void BtnClose_OnClick(object sender, RoutedEventArgs e)
+        {
+            (DataContext as RecordInfoViewModel)?.BtnCancelCmd.Execute(null);
+        }
+
         private void TableView_OnShowingEditor(object sender, ShowingEditorEventArgs e)
         {
             if (e.Row is ClientSingleWellDetail row)

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
+using MaterialDesignThemes.Wpf;
 using CymeDor.Common;
 using CymeDor.Entity;
 
@@ -21,6 +22,8 @@ namespace CymeDor.Client.UserControls
                 if (isComplate)
                 {
                     this.BtnSave.Content = GlobalUser.CurrentUser.CurrentLanguage == ELanguage.Chinese ? "关闭" : "Close";
+                    this.BtnSave.Command = DialogHost.CloseDialogCommand;
+                    this.BtnSave.CommandParameter = false;
                 }
             });
         }

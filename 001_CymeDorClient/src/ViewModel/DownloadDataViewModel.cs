@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using CymeDor.Common;
 using CymeDor.Entity;
 using CymeDor.Entity.Model;
 using CymeDor.Entity.PlatForm;
@@ -146,6 +147,9 @@ namespace CymeDor.Client.ViewModel
             await System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 service.CenterBaseDataSync(actionFun);
+                // Cached base data is dropped, as UserDataSyncViewModel does, so the screens read
+                // the downloaded lists.
+                CacheHelper.Clear();
                 // User data is fetched only after base data and only when IsAll is set, always as
                 // a full sync.
                 if (isAll)
@@ -157,6 +161,11 @@ namespace CymeDor.Client.ViewModel
                 {
                     actionFun.Invoke(new DownLoadInfo() { MsgKey = ShowMessageKey.DownloadData_Finsh }, DownloadFlag.Complate);
                 }
+                // The home page reloads its lists and drop-downs, as after a user data sync.
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>(StringKey.ReloadWellData, StringKey.ReloadWellData);
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>(StringKey.ReloadDrillingBit, StringKey.ReloadDrillingBit);
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>(StringKey.ReloadRecords, StringKey.ReloadRecords);
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>(StringKey.DropdownChange, StringKey.DropdownChange);
             });
 
             //下载数据完成

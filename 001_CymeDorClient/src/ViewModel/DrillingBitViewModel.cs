@@ -465,6 +465,8 @@ namespace CymeDor.Client.ViewModel
                 SelectedOperator = Operators.FirstOrDefault(r => r.DictCode == CurrentInfo.OperatorId);
                 //钻头尺寸
                 SelectedSizeDict = SizeDicts.FirstOrDefault(x => x.CenterId == CurrentInfo.FineDrillSize);
+                //钻头尺寸类型（保存时写回 SizeType）
+                SelectedBitSizeType = CurrentInfo.SizeType ?? SelectedBitSizeType;
             }
             else
             {

@@ -282,7 +282,7 @@ namespace CymeDor.Client.ViewModel
                         }
                         SingleWellInfo.WellCode = selectedWellName.WellCode;
                         SingleWellInfo.AreaCode = selectedWellName.AreaCode;
-                        AreaInfo = commonDataService.GetParentAreaList(selectedWellName.AreaCode, EAreaLevel.Country);
+                        AreaInfo = commonDataService.GetParentAreaList(selectedWellName.AreaCode, EAreaLevel.WorkerArea);
                     }
                     RaisePropertyChanged(() => SelectedClientWellName);
                 }
@@ -892,7 +892,7 @@ namespace CymeDor.Client.ViewModel
                     singleWellTaskResult.SingleWellInfo = singleWellService.LoadSingWellBySysNo(sysNo.Value);//获取绑定实体
 
                     singleWellTaskResult.SingleWellDetails = LoadSingleDetailsByWellSysno(sysNo.Value);//获取单井数据
-                    singleWellTaskResult.AreaInfo = commonDataService.GetParentAreaList(singleWellTaskResult.SingleWellInfo.AreaCode, EAreaLevel.Country);
+                    singleWellTaskResult.AreaInfo = commonDataService.GetParentAreaList(singleWellTaskResult.SingleWellInfo.AreaCode, EAreaLevel.WorkerArea);
                     singleWellTaskResult.WelItems = wellService.GetNoUserWellList(singleWellTaskResult.SingleWellInfo.WellCode);
                     singleWellTaskResult.SalePersonItems = commonDataService.GetCenterSalesPersonList(new QF_CenterSalesPerson()
                     {

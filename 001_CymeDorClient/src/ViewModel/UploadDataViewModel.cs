@@ -138,7 +138,6 @@ namespace CymeDor.Client.ViewModel
                     if (!finleDrills.Any())
                     {
                         actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_DrillNoArny), DownloadFlag.Complate);
-                        return;
                     }
                     actionFun.Invoke(new DownLoadInfo(ShowMessageKey.Upload_DrillUpload), null);
                     dataSyncService.UploadFineDrillData(finleDrills.ToList(), actionFun);
@@ -183,6 +182,8 @@ namespace CymeDor.Client.ViewModel
                 ClientHelper.ShowInfoMessageBox(ShowMessageKey.UploadData_Finsh); ;
             }
             UploadStatus = EUploadStatus.UploadSuccess;
+            // PopUpload turns its upload button into a close button on this message.
+            Messenger.Default.Send(true, StringKey.UploadComplated);
         }
     }
 }
