@@ -28,18 +28,21 @@ namespace CymeDor.Common
         }
 
         /// <summary>
-        /// 枚举转字典列表：DictCode为枚举值，中文名称为描述，英文名称为枚举名称
+        /// 枚举转筛选用字典列表：首项为“全部”（DictCode为空，不筛选），
+        /// 其后DictCode为枚举值，中文名称为描述，英文名称为枚举名称
         /// </summary>
         /// <typeparam name="T">枚举类型</typeparam>
         /// <returns>列表</returns>
         public static List<ClientDict> EnumDescToList<T>() where T : struct
         {
-            return Enum.GetValues(typeof(T)).Cast<object>().Select(r => new ClientDict
+            var list = Enum.GetValues(typeof(T)).Cast<object>().Select(r => new ClientDict
             {
                 DictCode = Convert.ToInt32(r).ToString(),
                 ChineseName = GetDescription(r),
                 EnglishName = r.ToString()
             }).ToList();
+            list.Insert(0, new ClientDict { DictCode = string.Empty, ChineseName = "全部", EnglishName = "ALL" });
+            return list;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CymeDor.Client;
+using CymeDor.Common;
 using CymeDor.DataAccess;
 using CymeDor.Entity;
 using CymeDor.Entity.Common;
@@ -153,7 +154,11 @@ namespace CymeDor.Tests
             Assert.Equal(wellNo, wellService.GetUserWellList().Single().SysNo);
             Assert.Equal(bitNo, bitService.GetUserFineDrills().Single().SysNo);
             Assert.Equal(2, new CenterWellNameService().QueryData(new QF_CenterWellName()).Count());
-            Assert.Equal(2, recordService.QueryDataForDefaultShow(new QF_ClientSingleWell { Status = EStatus.Valid }).Count());
+            // The page's default audit-status choice, the first entry, lists every status.
+            var firstStatus = EnumHelper.EnumDescToList<EAuditStatus>()[0];
+            var qF = new QF_ClientSingleWell { Status = EStatus.Valid };
+            if (!string.IsNullOrEmpty(firstStatus.DictCode)) qF.AuditStatus = (EAuditStatus?)ConvertHelper.ToInt(firstStatus.DictCode);
+            Assert.Equal(2, recordService.QueryDataForDefaultShow(qF).Count());
             Assert.Equal(r1.SysNo, recordService.QueryDataForDefaultShow(new QF_ClientSingleWell { Status = EStatus.Valid, WellCode = "W1" }).Single().SysNo);
             Assert.Equal(r2.SysNo, recordService.QueryDataForDefaultShow(new QF_ClientSingleWell { Status = EStatus.Valid, AuditStatus = EAuditStatus.Success }).Single().SysNo);
 
