@@ -519,6 +519,9 @@ namespace CymeDor.Client.ViewModel
             }
             if (executeStatues)
             {
+                // The wells queued with BtnContinue are saved with this one.
+                TempData.ToList().ForEach(r => wellNameSerive.Insert(r));
+                TempData.Clear();
                 // The reload message is sent on a worker thread, so receivers must marshal any UI
                 // work themselves.
                 Task.Factory.StartNew(() =>

@@ -1031,6 +1031,7 @@ namespace CymeDor.Client.ViewModel
                 Contractor.FirstOrDefault(x => x.DictCode == SingleWellInfo.ContractorId);
             SelectedSalePerson =
                 SalePersons.FirstOrDefault(x => x.PersonCode == SingleWellInfo.SalesPersonId);
+            SelectedMudCategory = MudCategory.FirstOrDefault(x => x.DictCode == SingleWellInfo.MubCategoryId);
         }
 
         /// <summary>
@@ -1271,6 +1272,7 @@ namespace CymeDor.Client.ViewModel
             SingleWellDetails = new ObservableCollection<ClientSingleWellDetail>();
             SelectedWellType = null;
             SelectedWellDirectDict = null;
+            SelectedMudCategory = null;
         }
 
         #endregion private methods
