@@ -57,9 +57,9 @@ namespace CymeDor.Services
                 {
                     continue;
                 }
-                int length;
+                var length = ConvertHelper.ToInt(rule.DataLength);
                 if (property.GetCustomAttribute<IgnoreLengthValidate>() == null
-                    && int.TryParse(rule.DataLength, out length) && length > 0 && text.Length > length)
+                    && length > 0 && text.Length > length)
                 {
                     return Fail(ShowMessageKey.SingleWell_DetailFiledLength, rule.FieldName, length);
                 }
