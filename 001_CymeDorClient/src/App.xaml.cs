@@ -35,8 +35,8 @@ namespace CymeDor.Client
             XmlConfigurator.Configure(new FileInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "log4net.config")));
             DBUpdater.Exec();
 
-            var serviceConfig = ServiceConfigService.GetServiceConfig();
-            GlobalUser.ServiceUrl = serviceConfig.DefaultConfig.SiteUrl;
+            // 服务器列表读入 GlobalUser.ServiceConfig；ServiceUrl 留空，由下一次请求的 ChcekNetwork 选择默认或第一个可用的服务器
+            ServiceConfigService.GetServiceConfig();
 
             // 保存的用户为在线用户（ClientLoginConfigService.CreateUpdate），没有时为空用户，首页会打开系统设置
             var loginConfig = Utility.CreateInstance<ClientLoginConfigService>().QueryData(new QF_ClientLoginConfig { UserStatus = EUserStatus.OnLine }).FirstOrDefault();
