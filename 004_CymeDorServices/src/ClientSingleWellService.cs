@@ -63,7 +63,7 @@ namespace CymeDor.Services
         }
 
         /// <summary>
-        /// 保存单井记录：自增ID小于1时新增（记为当前用户的有效数据并生成数据ID），否则更新
+        /// 保存单井记录：自增ID小于1时新增（记为当前用户的有效数据并生成数据ID，未设审核状态的记为待提交），否则更新
         /// </summary>
         /// <param name="info">单井记录，新增后写回自增ID</param>
         /// <returns>是否成功：true,false</returns>
@@ -74,6 +74,7 @@ namespace CymeDor.Services
                 info.DataId = Utility.GenerateGuid();
                 info.InUserCode = GlobalUser.CurrentUser.UserCode;
                 info.Status = (int)EStatus.Valid;
+                info.AuditStatus = info.AuditStatus ?? EAuditStatus.WaitSubmit;
                 // The details are saved next under this SysNo.
                 info.SysNo = ClientSingleWellDA.Insert(info);
                 return info.SysNo > 0;

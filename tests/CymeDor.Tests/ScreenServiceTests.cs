@@ -144,23 +144,29 @@ namespace CymeDor.Tests
             var wellNo = wellService.Insert(new ClientWellName { ChineseName = "井一" });
             AddBitSize();
             var bitNo = bitService.Insert(NewBit("SN1"));
-            var r1 = new ClientSingleWell { WellCode = "W1", AuditStatus = EAuditStatus.WaitSubmit };
+            // r1 is a new record as RecordInfoViewModel.SaveData makes it, with no audit status.
+            var r1 = new ClientSingleWell { WellCode = "W1" };
             var r2 = new ClientSingleWell { WellCode = "W2", AuditStatus = EAuditStatus.Success };
             recordService.SaveSingleWell(r1);
             recordService.SaveSingleWell(r2);
-            detailService.SaveUpdateDetails(new[] { new ClientSingleWellDetail { SingleWellSysNo = r1.SysNo, AuditStatus = EAuditStatus.WaitSubmit } });
+            detailService.SaveUpdateDetails(new[] { new ClientSingleWellDetail { SingleWellSysNo = r1.SysNo } });
 
             // DefaultPageViewModel.LoadData and SearchCmd.
             Assert.Equal(wellNo, wellService.GetUserWellList().Single().SysNo);
             Assert.Equal(bitNo, bitService.GetUserFineDrills().Single().SysNo);
             Assert.Equal(2, new CenterWellNameService().QueryData(new QF_CenterWellName()).Count());
-            // The page's default audit-status choice, the first entry, lists every status.
-            var firstStatus = EnumHelper.EnumDescToList<EAuditStatus>()[0];
-            var qF = new QF_ClientSingleWell { Status = EStatus.Valid };
-            if (!string.IsNullOrEmpty(firstStatus.DictCode)) qF.AuditStatus = (EAuditStatus?)ConvertHelper.ToInt(firstStatus.DictCode);
-            Assert.Equal(2, recordService.QueryDataForDefaultShow(qF).Count());
+            // The audit-status choice as the page turns it into the query: the default first entry lists every status.
+            var statuses = EnumHelper.EnumDescToList<EAuditStatus>();
+            Func<ClientDict, IEnumerable<ClientSingleWell>> search = status =>
+            {
+                var qF = new QF_ClientSingleWell { Status = EStatus.Valid };
+                if (!string.IsNullOrEmpty(status.DictCode)) qF.AuditStatus = (EAuditStatus?)ConvertHelper.ToInt(status.DictCode);
+                return recordService.QueryDataForDefaultShow(qF);
+            };
+            Assert.Equal(2, search(statuses[0]).Count());
+            Assert.Equal(r1.SysNo, search(statuses.Single(x => x.ChineseName == "待提交")).Single().SysNo);
+            Assert.Equal(r2.SysNo, search(statuses.Single(x => x.ChineseName == "审核通过")).Single().SysNo);
             Assert.Equal(r1.SysNo, recordService.QueryDataForDefaultShow(new QF_ClientSingleWell { Status = EStatus.Valid, WellCode = "W1" }).Single().SysNo);
-            Assert.Equal(r2.SysNo, recordService.QueryDataForDefaultShow(new QF_ClientSingleWell { Status = EStatus.Valid, AuditStatus = EAuditStatus.Success }).Single().SysNo);
 
             // BtnCommentCmd on r2.
             var row = recordService.QueryData(new QF_ClientSingleWell { PageSize = 1, SysNo = r2.SysNo }).First();
