@@ -119,6 +119,8 @@ namespace CymeDor.Tests
             Assert.NotEmpty(CenterFiledRuleDA.QueryData(new QF_CenterFiledRule()));
             Assert.Equal(new[] { "A-TS-N1", "A-TS-N2" }, common.GetAreaList(EAreaLevel.WorkerArea, "A-TS-N").Select(r => r.AreaCode));
             Assert.Equal("A-CN", common.GetParentAreaList("A-TS-N1", EAreaLevel.WorkerArea).CountryLevel.AreaCode);
+            // The platform marks m/h the default speed unit; the record screen takes it through IsDefaultValue.
+            Assert.Equal("rop-mph", common.GetRopUnit().Single(r => r.IsDefaultValue).DictCode);
             // The upload derives each max/out unit from the min/in unit stored with a detail.
             Assert.False(string.IsNullOrEmpty(common.GetRelevanceUnit(ECenterDictType.SurfaceMaxUnit, ECenterDictType.SurfaceRpmUnit, common.GetSurfaceRpmUnit()[0].DictCode)));
             Assert.False(string.IsNullOrEmpty(common.GetRelevanceUnit(ECenterDictType.TvdOutUnit, ECenterDictType.MdInUnit, common.GetMdUnit()[0].DictCode)));
