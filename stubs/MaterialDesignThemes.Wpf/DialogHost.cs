@@ -1,4 +1,4 @@
-// Stand-in for MaterialDesignThemes' DialogHost (with CloseDialogCommand, the opened/closing handler
+// Stand-in for MaterialDesignThemes' DialogHost (with IsOpen, CloseDialogCommand, the opened/closing handler
 // delegates and their event data): a WPF ContentControl that shows a dialog over its own content, with
 // only the members CymeDor's client uses and its views set.
 using System;
@@ -73,6 +73,10 @@ namespace MaterialDesignThemes.Wpf
         public static readonly DependencyProperty IdentifierProperty = DependencyProperty.Register(
             nameof(Identifier), typeof(object), typeof(DialogHost), new PropertyMetadata(null));
 
+        public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register(
+            nameof(IsOpen), typeof(bool), typeof(DialogHost),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnIsOpenChanged));
+
         private static readonly ControlTemplate HostTemplate = CreateTemplate();
         private static readonly List<WeakReference<DialogHost>> AllHosts = new List<WeakReference<DialogHost>>();
         private static readonly List<DialogHost> OpenHosts = new List<DialogHost>();
@@ -102,6 +106,22 @@ namespace MaterialDesignThemes.Wpf
         {
             get { return GetValue(IdentifierProperty); }
             set { SetValue(IdentifierProperty, value); }
+        }
+
+        /// <summary>
+        /// True while a dialog is shown (binds two-way). Set to false, it closes the dialog without
+        /// calling the closing handler; the Show task completes with null.
+        /// </summary>
+        public bool IsOpen
+        {
+            get { return (bool)GetValue(IsOpenProperty); }
+            set { SetValue(IsOpenProperty, value); }
+        }
+
+        private static void OnIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            if (!(bool)e.NewValue)
+                ((DialogHost)d).End(null);
         }
 
         /// <summary>
@@ -159,6 +179,7 @@ namespace MaterialDesignThemes.Wpf
             dialog.Content = content;
             cover.Visibility = Visibility.Visible;
             OpenHosts.Add(this);
+            SetCurrentValue(IsOpenProperty, true);
             Task<object> task = completion.Task;
             opened?.Invoke(this, new DialogOpenedEventArgs());
             return task;
@@ -170,7 +191,13 @@ namespace MaterialDesignThemes.Wpf
                 return;
             var args = new DialogClosingEventArgs(parameter);
             closingHandler?.Invoke(this, args);
-            if (args.IsCancelled || completion == null)
+            if (!args.IsCancelled)
+                End(parameter);
+        }
+
+        private void End(object parameter)
+        {
+            if (completion == null)
                 return;
             TaskCompletionSource<object> done = completion;
             completion = null;
@@ -178,6 +205,7 @@ namespace MaterialDesignThemes.Wpf
             OpenHosts.Remove(this);
             cover.Visibility = Visibility.Collapsed;
             dialog.Content = null;
+            SetCurrentValue(IsOpenProperty, false);
             done.TrySetResult(parameter);
         }
 
