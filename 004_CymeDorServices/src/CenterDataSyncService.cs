@@ -1181,8 +1181,8 @@ namespace CymeDor.Services
                          // time. Any reordering changes which messages the user sees.
                          if (userSingelWell.AuditStatus == EAuditStatus.Success)
                          {
-                             // A detail still at Initialize means the server did not accept it.
-                             // Only a success response moves a detail to Wait.
+                             // A detail still at WaitSubmit means the server did not accept it.
+                             // Only a success response moves a detail to WaitAudit.
                              if (!userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
                                  userSingelWell.UploadStatus = EUploadStatus.UploadSuccess;
@@ -1203,7 +1203,7 @@ namespace CymeDor.Services
                                  action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultFail,
                                      userSingelWell.WellShowName, userSingelWell.CenterBackMsg), DownloadFlag.Error);
 
-                                 // Details that are still at Initialize but have no CenterBackMsg
+                                 // Details that are still at WaitSubmit but have no CenterBackMsg
                                  // got no reply from the server. They are not reported
                                  // individually.
                                  var notUploadDetailItems = userSingelWell.Detail.Where(r => r.AuditStatus == EAuditStatus.WaitSubmit && !string.IsNullOrWhiteSpace(r.CenterBackMsg)).ToList();
@@ -1239,8 +1239,8 @@ namespace CymeDor.Services
                              if (userSingelWell.Detail.Any(k => k.AuditStatus == EAuditStatus.WaitSubmit))
                              {
                                  // A record still awaiting review but with at least one detail
-                                 // left at Initialize goes back to Generate, so it will be picked
-                                 // up and uploaded again. Its audit status stays Wait.
+                                 // left at WaitSubmit goes back to WaitUpload, so it will be picked
+                                 // up and uploaded again. Its audit status stays WaitAudit.
                                  userSingelWell.UploadStatus = EUploadStatus.WaitUpload;
 
                                  //主表上传成功
@@ -1390,7 +1390,7 @@ namespace CymeDor.Services
                         }
 
                         // The auditor is updated before this check on purpose. A record that has
-                        // gone back to Initialize locally still gets its reviewer name, but its
+                        // gone back to WaitSubmit locally still gets its reviewer name, but its
                         // status is not overwritten by the server's.
                         if (currentItem.AuditStatus == EAuditStatus.WaitSubmit)
                             return;

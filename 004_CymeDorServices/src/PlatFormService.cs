@@ -39,7 +39,7 @@ namespace CymeDor.Services
             }
             catch (Exception ex)
             {
-                // Any failure, including unreachable server or bad JSON, is reported as OtherError
+                // Any failure, including unreachable server or bad JSON, is reported as Fail
                 // instead of throwing.
                 return new BaseResponse<object>() { Code = EReturnCode.Fail };
             }

@@ -480,8 +480,8 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         public void ResetData()
         {
-            // The new record is created without AuditStatus WaitSubmit, unlike the field's initial
-            // value, so it carries the enum's default.
+            // The new record is created without an AuditStatus, unlike the field's initial value;
+            // ClientFineDrillService.Insert stores it as WaitSubmit.
             CurrentInfo = new ClientFineDrill();
             SelectedWell = null;
             SelectedDrillingType = null;
