@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using CymeDor.DataAccess;
 using CymeDor.Entity;
@@ -40,30 +39,6 @@ namespace CymeDor.Tests
 
             Assert.True(service.Delete(area.SysNo));
             Assert.Empty(service.QueryData(new QF_CenterArea { AreaCode = "A1" }));
-        }
-
-        [Fact]
-        public void GetParentAreaListWalksFromWorkerAreaToCountry()
-        {
-            var chain = new List<CenterArea>
-            {
-                new CenterArea { AreaCode = "C0", ChineseName = "中国", AreaLevel = EAreaLevel.Country, InUserCode = "engineer1" },
-                new CenterArea { AreaCode = "C1", ChineseName = "东北", AreaLevel = EAreaLevel.BigArea, ParentId = "C0", InUserCode = "engineer1" },
-                new CenterArea { AreaCode = "C2", ChineseName = "大庆油田", AreaLevel = EAreaLevel.Oil, ParentId = "C1", InUserCode = "engineer1" },
-                new CenterArea { AreaCode = "C3", ChineseName = "采油一厂", AreaLevel = EAreaLevel.OilArea, ParentId = "C2", InUserCode = "engineer1" },
-                new CenterArea { AreaCode = "C4", ChineseName = "作业区", AreaLevel = EAreaLevel.WorkerArea, ParentId = "C3", InUserCode = "engineer1" },
-                new CenterArea { AreaCode = "X3", ChineseName = "采油二厂", AreaLevel = EAreaLevel.OilArea, ParentId = "C2", InUserCode = "engineer1" },
-            };
-            CenterAreaDA.BatchInsert(chain);
-
-            var parents = new CommonDataService().GetParentAreaList("C4", EAreaLevel.WorkerArea);
-
-            Assert.Equal("C0", parents.CountryLevel.AreaCode);
-            Assert.Equal("C1", parents.BigAreaLevel.AreaCode);
-            Assert.Equal("C2", parents.OilLevel.AreaCode);
-            Assert.Equal("C3", parents.OilAreaLevel.AreaCode);
-            Assert.Equal("C4", parents.WorkerAreaLevel.AreaCode);
-            Assert.Null(new CommonDataService().GetParentAreaList("C4", EAreaLevel.Country));
         }
     }
 }

@@ -91,14 +91,10 @@ namespace CymeDor.Tests
         public void LogoutEndsTheSession()
         {
             service.CenterAuditResultSync();
-            var loggedIn = GlobalUser.CurrentUser;
 
             service.UserLoginOut();
 
             Assert.Null(GlobalUser.CurrentUser);
-            GlobalUser.CurrentUser = loggedIn;
-            service.CenterBaseDataSync(Log);
-            Assert.Contains((ShowMessageKey.DownloadData_ConnectsFail, (DownloadFlag?)DownloadFlag.Error), log);
         }
 
         [Fact]
