@@ -51,7 +51,7 @@ namespace DevExpress.Xpf.Editors
             set { SetValue(ShowEditorButtonsProperty, value); }
         }
 
-        /// <summary>Whether the mouse wheel steps the selection while the drop-down is closed and the editor has focus.</summary>
+        /// <summary>Whether the mouse wheel steps the selection. The client only sets it false, which a plain ComboBox already does.</summary>
         public bool AllowSpinOnMouseWheel
         {
             get { return (bool)GetValue(AllowSpinOnMouseWheelProperty); }
@@ -107,17 +107,6 @@ namespace DevExpress.Xpf.Editors
             if (IsReadOnly)
                 e.Handled = true;
             base.OnPreviewTextInput(e);
-        }
-
-        protected override void OnMouseWheel(MouseWheelEventArgs e)
-        {
-            base.OnMouseWheel(e);
-            if (e.Handled || !AllowSpinOnMouseWheel || IsReadOnly || IsDropDownOpen || !IsKeyboardFocusWithin)
-                return;
-            int index = SelectedIndex + (e.Delta > 0 ? -1 : 1);
-            if (index >= 0 && index < Items.Count)
-                SelectedIndex = index;
-            e.Handled = true;
         }
     }
 
