@@ -64,7 +64,8 @@ namespace CymeDor.Client
             {
                 return;
             }
-            vm.SingleWellDetails.Add(new ClientSingleWellDetail());
+            // 新明细取记录当前的钻头尺寸类型
+            vm.SingleWellDetails.Add(new ClientSingleWellDetail { BitSizeType = vm.SingleWellInfo.CurrentBitSizeType });
             // Commits any open editor so the new row does not leave a half-edited cell pending.
             TableView.CommitEditing(true);
         }
@@ -147,6 +148,18 @@ namespace CymeDor.Client
             }
             else
                 TableView.CloseEditor();
+        }
+
+        /// <summary>
+        /// 切换记录的钻头尺寸类型（加载记录时由绑定选中）：通知视图模型转换明细，钻头尺寸列标题随之更新
+        /// </summary>
+        private void SizeType_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (((ComboBox)sender).SelectedValue is EBitSizeType sizeType)
+            {
+                Messenger.Default.Send(sizeType, StringKey.CheckSizeType);
+                SetColBitSizeType(new ClientSingleWellDetail { BitSizeType = sizeType });
+            }
         }
 
         private void SetColBitSizeType(ClientSingleWellDetail row = null)
@@ -297,6 +310,7 @@ namespace CymeDor.Client
                 if (row == null)
                 {
                     row = Activator.CreateInstance(typeof(ClientSingleWellDetail));
+                    ((ClientSingleWellDetail)row).BitSizeType = dataContent.SingleWellInfo.CurrentBitSizeType;
                     isNewRow = true;
                 }
 

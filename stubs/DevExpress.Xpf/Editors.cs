@@ -1,12 +1,18 @@
-// Stand-in for DevExpress WPF's editors (BaseEdit, ComboBoxEdit, DateEdit, TextEdit, SearchControl):
-// plain WPF controls (ComboBox, DatePicker, TextBox) with only the members CymeDor's client uses.
+// Stand-in for DevExpress WPF's editors (BaseEdit, ComboBoxEdit with CheckedComboBoxStyleSettings, DateEdit,
+// TextEdit, SearchControl): plain WPF controls (ComboBox, DatePicker, TextBox) with only the members CymeDor's
+// client uses.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using DevExpress.Xpf.Core.Native;
+using DevExpress.Xpf.Grid;
 
 namespace DevExpress.Xpf.Editors
 {
@@ -19,6 +25,14 @@ namespace DevExpress.Xpf.Editors
     public interface BaseEdit
     {
         bool IsReadOnly { get; set; }
+    }
+
+    /// <summary>
+    /// Set as a ComboBoxEdit's StyleSettings, it lets several items be checked: EditValue is then the list
+    /// of the checked items' values (SelectedValuePath), and the box shows their names (DisplayMemberPath).
+    /// </summary>
+    public class CheckedComboBoxStyleSettings
+    {
     }
 
     /// <summary>A WPF ComboBox. IsReadOnly (ComboBox's own) also keeps the selection from changing.</summary>
@@ -34,6 +48,13 @@ namespace DevExpress.Xpf.Editors
 
         public static readonly DependencyProperty AllowSpinOnMouseWheelProperty = DependencyProperty.Register(
             nameof(AllowSpinOnMouseWheel), typeof(bool), typeof(ComboBoxEdit), new PropertyMetadata(true));
+
+        /// <summary>With CheckedComboBoxStyleSettings: the checked items' values, a sequence. Binds two-way by default.</summary>
+        public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register(
+            nameof(EditValue), typeof(object), typeof(ComboBoxEdit),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((ComboBoxEdit)d).ShowCheckedItems()));
+
+        private CheckedComboBoxStyleSettings styleSettings;
 
         public event RoutedEventHandler PopupOpened
         {
@@ -58,10 +79,81 @@ namespace DevExpress.Xpf.Editors
             set { SetValue(AllowSpinOnMouseWheelProperty, value); }
         }
 
+        public object EditValue
+        {
+            get { return GetValue(EditValueProperty); }
+            set { SetValue(EditValueProperty, value); }
+        }
+
+        /// <summary>
+        /// CheckedComboBoxStyleSettings: each item has a check box and none is selected; the box shows the
+        /// checked names, read-only. Null: one item is selected.
+        /// </summary>
+        public CheckedComboBoxStyleSettings StyleSettings
+        {
+            get { return styleSettings; }
+            set
+            {
+                styleSettings = value;
+                IsEditable = value != null;
+                IsTextSearchEnabled = value == null;
+                ShowCheckedItems();
+            }
+        }
+
+        private IEnumerable<object> CheckedValues => (EditValue as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
+
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
             UpdateEditorButtons();
+            if (GetTemplateChild("PART_EditableTextBox") is TextBox text)
+                text.IsReadOnly = StyleSettings != null;
+        }
+
+        private void ShowCheckedItems()
+        {
+            if (StyleSettings != null)
+                Text = string.Join(", ", Items.Cast<object>()
+                    .Where(item => CheckedValues.Contains(FieldAccessor.GetValue(item, SelectedValuePath)))
+                    .Select(item => FieldAccessor.GetValue(item, DisplayMemberPath)));
+        }
+
+        protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
+        {
+            base.OnItemsChanged(e);
+            ShowCheckedItems();
+        }
+
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            if (StyleSettings == null || !(element is ComboBoxItem container))
+                return;
+            object value = FieldAccessor.GetValue(item, SelectedValuePath);
+            var box = new CheckBox { Content = FieldAccessor.GetValue(item, DisplayMemberPath), IsChecked = CheckedValues.Contains(value) };
+            // The check box takes the click, so the item is not selected and the drop-down stays open.
+            box.Click += (s, e) =>
+            {
+                List<object> values = CheckedValues.Where(v => !Equals(v, value)).ToList();
+                if (box.IsChecked == true)
+                    values.Add(value);
+                SetCurrentValue(EditValueProperty, values);
+            };
+            container.ContentTemplateSelector = null;
+            container.ContentTemplate = null;
+            container.Content = box;
+        }
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            base.OnSelectionChanged(e);
+            // Items are checked, not selected: a selection (by a key, or a click beside a check box) is undone.
+            if (StyleSettings != null && SelectedIndex >= 0)
+            {
+                SelectedIndex = -1;
+                ShowCheckedItems();
+            }
         }
 
         private void UpdateEditorButtons()

@@ -319,6 +319,9 @@ namespace DevExpress.Xpf.Grid
                 CanUserDeleteRows = false,
                 // A header is an element (GridColumnHeader), which a reorder drag could not show twice.
                 CanUserReorderColumns = false,
+                // A cell value may be a list (the checked values of a CheckedComboBoxStyleSettings editor), which
+                // the DataGrid's sort cannot compare; the client sorts nothing.
+                CanUserSortColumns = false,
                 SelectionMode = DataGridSelectionMode.Single,
                 ItemsSource = rows,
             };

@@ -1185,9 +1185,10 @@ namespace CymeDor.Client.ViewModel
             {
                 foreach (var detail in filterItem)
                 {
-                    // SelectedSizeType must be set on each run reaching here. Its code is looked
-                    // up again so the run gets a fresh clone of the shared entry.
-                    CenterSingleWellSizeDict singleWellSizeDict = this.SizeDicts.FirstOrDefault(x => x.DictCode == detail.SelectedSizeType.DictCode);
+                    // Looked up by BitSize, which the grid's size editor sets (SelectedSizeType is set
+                    // only on load and paste), so the run gets a fresh clone of the shared entry. A
+                    // run with no size keeps its type.
+                    CenterSingleWellSizeDict singleWellSizeDict = this.SizeDicts.FirstOrDefault(x => x.DictCode == detail.BitSize);
                     if (singleWellSizeDict != null)
                     {
                         detail.BitSize = singleWellSizeDict.DictCode;
