@@ -1176,7 +1176,7 @@ namespace CymeDor.Services
                          #region 已审核通过的单井记录，条目全部上传成功，重新进入待审核
 
                          // These four blocks run in sequence on the same record. The first block
-                         // can change AuditStatus from Success to Wait, which means the "Wait, all
+                         // can change AuditStatus from Success to WaitAudit, which means the "WaitAudit, all
                          // details uploaded" block below also matches and reports success a second
                          // time. Any reordering changes which messages the user sees.
                          if (userSingelWell.AuditStatus == EAuditStatus.Success)
@@ -1621,8 +1621,8 @@ namespace CymeDor.Services
                     });
                     // Parent records are re-evaluated from the database after the detail updates
                     // above. A parent becomes Success only when every one of its details is
-                    // Success. It becomes Reject if any detail is Reject. A parent with a mix of
-                    // Wait and Success keeps its current status.
+                    // Success. It becomes Fail if any detail is Fail. A parent with a mix of
+                    // WaitAudit and Success keeps its current status.
                     var singleWellSysNos = currentDetailList.GroupBy(x => x.SingleWellSysNo).Select(x => x.Key);
                     var auditInfos = ClientSingleWellDetailDA.GetDetailAuditStatus(singleWellSysNos.ToList());
                     var groupsAuditInfo = auditInfos.GroupBy(x => x.SingleWellSysNo);
@@ -1636,7 +1636,7 @@ namespace CymeDor.Services
                             sysNosSuccess.Add(group.Key);
                         }
                         // This check is independent of the one above. Every Success group has no
-                        // Reject detail, so no parent can land in both lists.
+                        // Fail detail, so no parent can land in both lists.
                         if (itemAudit.Any(x => x.AuditStatus == EAuditStatus.Fail))
                         {
                             sysNosReject.Add(group.Key);
