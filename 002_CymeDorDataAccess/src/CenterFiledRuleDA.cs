@@ -57,9 +57,8 @@ namespace CymeDor.DataAccess
         }
         public static bool BatchUpdateByFieldName(IEnumerable<CenterFiledRule> items)
         {
-            // Rows match on FieldName and owner only, not TableName, so one item updates that
-            // field's rule in every table for that user and also rewrites TableName on each of
-            // them.
+            // Rows match on TableName, FieldName and owner, so a field's rules in other tables stay
+            // as they are.
             string sql = @"UPDATE center_filed_rule
             set TableName=@TableName,
             FieldName=@FieldName,
@@ -69,7 +68,7 @@ namespace CymeDor.DataAccess
             RegRule=@RegRule,
             InUserCode=@InUserCode,
             InDate=datetime(CURRENT_TIMESTAMP,'localtime')
-            where FieldName=@FieldName and InUserCode=@InUserCode";
+            where TableName=@TableName and FieldName=@FieldName and InUserCode=@InUserCode";
             return DataCommand.Instance.BulkExecuteNonQuery<CenterFiledRule>(sql, items);
         }
 

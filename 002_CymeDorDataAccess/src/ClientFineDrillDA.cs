@@ -283,7 +283,7 @@ SizeType,
             FROM
             client_fine_drill tb_fd
             left JOIN center_well_name tb_wn ON tb_fd.WellCode = tb_wn.WellCode and tb_fd.InUserCode = tb_wn.InUserCode
- left join center_dict dict on tb_fd.FineDrillSize=dict.DictCode and tb_fd.InUserCode=dict.InUserCode
+ left join center_dict dict on tb_fd.FineDrillSize=dict.DictCode and tb_fd.InUserCode=dict.InUserCode and dict.DictType=55
             WHERE
             1 =1");
 
@@ -300,12 +300,8 @@ SizeType,
             builder.QueryContion("and tb_fd.AuditStatus in ({0})", param.AuditStatusList);
 
             builder.QueryContion("and tb_fd.InUserCode=@InUserCode", param.InUserCode);
-            //查询用户自定义字典
-            builder.QueryContion("and dict.InUserCode=@InUserCode", param.InUserCode);
-            // This condition is always appended and tests a column of the left-joined dict table
-            // in WHERE. As a result, only fine-drill rows with a matching dictionary entry of type
-            // 55 are returned.
-            builder.Append(string.Format(" and dict.DictType={0}", 55));
+            // The user's own size dictionary (type 55) is matched in the join, so a fine-drill row
+            // without a matching entry is still returned, with no size shown.
 
             // Newest InDate first.
             builder.Append(" order by tb_fd.InDate desc");

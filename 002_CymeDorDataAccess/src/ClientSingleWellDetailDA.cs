@@ -555,8 +555,9 @@ SingleWellDetailId=@SingleWellDetailId
         }
 
         /// <summary>
-        /// Every row is returned, including those marked with Status -999. The columns keep their
-        /// table names, with no aliases, and DirectionalCompany is not selected.
+        /// Every row is returned, including those marked with Status -999. The underscored columns
+        /// are aliased to the property names, as in QueryData, and DirectionalCompany is not
+        /// selected.
         /// </summary>
         public static IEnumerable<ClientSingleWellDetail> LoadAllData()
         {
@@ -587,27 +588,27 @@ SingleWellDetailId=@SingleWellDetailId
             MW,
             MudType,
             FM,
-            BitDull_I,
-            BitDull_O,
-            BitDull_D,
-            BitDull_L,
-            BitDull_B,
-            BitDull_G,
-            BitDull_OC,
-            BitDull_RP,
-            BitDull_Percent,
-            FlowRate_Min,
-            FlowRate_Max,
-            SPP_Min,
-            SPP_Max,
-            Torque_Min,
-            Torque_Max,
-            WOB_Min,
-            WOB_Max,
-            DHRPM_Min,
-            DHRPM_Max,
-            SurfaceRPM_Min,
-            SurfaceRPM_Max,
+            BitDull_I as BitDullI,
+            BitDull_O as BitDullO,
+            BitDull_D as BitDullD,
+            BitDull_L as BitDullL,
+            BitDull_B as BitDullB,
+            BitDull_G as BitDullG,
+            BitDull_OC as BitDullOC,
+            BitDull_RP as BitDullRP,
+            BitDull_Percent as BitDullPercent,
+            FlowRate_Min as FlowRateMin,
+            FlowRate_Max as FlowRateMax,
+            SPP_Min as SPPMin,
+            SPP_Max as SPPMax,
+            Torque_Min as TorqueMin,
+            Torque_Max as TorqueMax,
+            WOB_Min as WOBMin,
+            WOB_Max as WOBMax,
+            DHRPM_Min as DHRPMMin,
+            DHRPM_Max as DHRPMMax,
+            SurfaceRPM_Min as SurfaceRPMMin,
+            SurfaceRPM_Max as SurfaceRPMMax,
             IncIn,
             IncOut,
             AzmIn,

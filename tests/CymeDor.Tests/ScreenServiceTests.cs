@@ -62,8 +62,12 @@ namespace CymeDor.Tests
             // DrillingBitViewModel.SaveData twice, then LoadData(sysNo) and SaveData again.
             AddBitSize();
             var service = new ClientFineDrillService();
-            service.Insert(NewBit("SN1"));
+            var first = NewBit("SN1");
+            // A size code with no size entry of this user's still lists the bit.
+            first.FineDrillSize = "S9";
+            service.Insert(first);
             var sysNo = service.Insert(NewBit("SN2"));
+            Assert.Equal(2, service.GetUserFineDrills().Count());
 
             var bit = service.LoadFineDrillInfoBySysNo(sysNo);
             Assert.Equal("SN2", bit.SerialNo);
