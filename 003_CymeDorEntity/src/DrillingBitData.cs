@@ -29,7 +29,7 @@ namespace CymeDor.Entity
                     this.isSelected = value;
                     // Selection flows one way, from this flag to each item; nothing here reads
                     // item states back.
-                    foreach (ClientFineDrill item in this.DrillingBitItems)
+                    foreach (ClientFineDrill item in this.DrillingBitItems ?? new ObservableCollection<ClientFineDrill>())
                     {
                         item.IsSelected = this.isSelected;
                     }
@@ -59,8 +59,7 @@ namespace CymeDor.Entity
                 if (this.drillingBitItems != value)
                 {
                     // Because the reset comes after this assignment, a true flag clears IsSelected
-                    // on the incoming items, not the old ones. Assigning null while the flag is
-                    // true makes the loop throw.
+                    // on the incoming items, not the old ones.
                     this.drillingBitItems = value;
                     this.IsSelectedAll = false;
                     this.OnPropertyChanged("DrillingBitItems");

@@ -185,7 +185,7 @@ namespace CymeDor.Entity
             {
                 return "W";
             }
-            else if ((iCnChar >= 52980) && (iCnChar <= 53640))
+            else if ((iCnChar >= 52980) && (iCnChar <= 53688))
             {
                 return "X";
             }
@@ -199,8 +199,7 @@ namespace CymeDor.Entity
             }
             else
             {
-                // Values outside every range give "?", including those between the "X" and "Y"
-                // ranges. No range gives I, U or V.
+                // Values outside every range give "?". No range gives I, U or V.
                 return ("?");
             }
         }

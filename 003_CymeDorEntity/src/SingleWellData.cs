@@ -27,9 +27,8 @@ namespace CymeDor.Entity
                 if (this.isSelected != value)
                 {
                     this.isSelected = value;
-                    // Copies the flag onto each item. If SingleWellList is set to null while the
-                    // flag is true, the reset below runs this loop over null and throws.
-                    foreach (ClientSingleWell item in this.SingleWellList)
+                    // Copies the flag onto each item; a null list has none.
+                    foreach (ClientSingleWell item in this.SingleWellList ?? new ObservableCollection<ClientSingleWell>())
                     {
                         item.IsSelected = this.isSelected;
                     }

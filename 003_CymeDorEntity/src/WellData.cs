@@ -29,7 +29,7 @@ namespace CymeDor.Entity
                     this.isSelected = value;
                     // Pushes the new state to every item in the current list. Nothing here sets
                     // this flag from an item's own IsSelected.
-                    foreach (ClientWellName item in this.WellItems)
+                    foreach (ClientWellName item in this.WellItems ?? new ObservableCollection<ClientWellName>())
                     {
                         item.IsSelected = this.isSelected;
                     }
