@@ -39,9 +39,9 @@ namespace CymeDor.Client
             {
                 // The random id makes each request URL unique, so no cached manifest is returned.
                 var manifest = XElement.Parse(GetManifestString($"{DownloadLocation}/manifest.xml?id={Guid.NewGuid()}"));
-                // The comparison is ordinal on strings, not numeric: "1.10" sorts below "1.9". Any
-                // error counts as no update.
-                return string.Compare(manifest.Element("Version").Value, GlobalUser.Version) > 0;
+                // The versions are compared as numbers, part by part, so "1.10" is newer than "1.9".
+                // Any error counts as no update.
+                return new Version(manifest.Element("Version").Value) > new Version(GlobalUser.Version);
             }
             catch
             {

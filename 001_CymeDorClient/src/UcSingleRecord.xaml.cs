@@ -313,6 +313,12 @@ namespace CymeDor.Client
                     ((ClientSingleWellDetail)row).BitSizeType = dataContent.SingleWellInfo.CurrentBitSizeType;
                     isNewRow = true;
                 }
+                else if ((row as ClientSingleWellDetail)?.AuditStatus is EAuditStatus status && status != EAuditStatus.Fail && status != EAuditStatus.WaitSubmit)
+                {
+                    // A row under review or approved is locked, as in SetDataFromExcel, and keeps
+                    // its values; the line meant for it is skipped.
+                    continue;
+                }
 
                 for (int k = 0; k < cols; k++)
                 {
@@ -490,9 +496,9 @@ namespace CymeDor.Client
 
         private bool IsChecked(string val)
         {
-            // Any non-empty text other than "0" counts as checked. For example, "1", "Y" and
-            // "false" all set the flag.
-            return !string.IsNullOrEmpty(val) && val != "0";
+            // Any non-empty text other than "0", "FALSE" or "N" (in any case) counts as checked.
+            // For example, "1", "Y" and "TRUE" set the flag.
+            return !string.IsNullOrEmpty(val) && !new[] { "0", "FALSE", "N" }.Contains(val.ToUpperInvariant());
         }
 
         /// <summary>
@@ -509,8 +515,8 @@ namespace CymeDor.Client
 
             var row = grid.GetRow(TableView.FocusedRowHandle) as ClientSingleWellDetail;
             // Pasting is refused when the focused row has a review status other than Fail or
-            // WaitSubmit. This uses the same rule as TableView_OnShowingEditor. Only the focused
-            // row is checked, not the rows below it that the paste also fills.
+            // WaitSubmit. This uses the same rule as TableView_OnShowingEditor. SetRowData skips
+            // the rows below it that the same rule locks.
             if (row != null && row.AuditStatus.HasValue && row.AuditStatus != EAuditStatus.Fail && row.AuditStatus != EAuditStatus.WaitSubmit)
             {
                 return;

@@ -94,8 +94,9 @@ namespace CymeDor.Client.ViewModel
                     seletedArea = value;
                     if (seletedArea != null)
                     {
-                        // A new country reloads BigAreaList, but the big area chosen earlier is
-                        // neither cleared nor checked against the new list.
+                        // A new country clears the big area chosen earlier, and with it the
+                        // levels below, then reloads BigAreaList.
+                        SelectedBigArea = null;
                         var list = GetAreaData(EAreaLevel.BigArea, seletedArea.AreaCode);
                         BigAreaList = new ObservableCollection<CenterArea>(list);
                     }
@@ -147,6 +148,7 @@ namespace CymeDor.Client.ViewModel
                     }
                     else
                     {
+                        SelectedOilList = null;
                         var list = GetAreaData(EAreaLevel.Oil, selectedBigArea.AreaCode);
                         OilList = new ObservableCollection<CenterArea>(list);
                     }
@@ -190,6 +192,7 @@ namespace CymeDor.Client.ViewModel
                     }
                     else
                     {
+                        SelectedOilArea = null;
                         var list = GetAreaData(EAreaLevel.OilArea, selectedOilList.AreaCode);
                         OilAreaList = new ObservableCollection<CenterArea>(list);
                     }
@@ -233,18 +236,18 @@ namespace CymeDor.Client.ViewModel
                     selectedOilArea = value;
                     if (selectedOilArea == null)
                     {
-                        // Setting WorkAreaList to null runs its setter before SelectedWorkerArea
-                        // is cleared. If a work area is still selected, First is then called on a
-                        // null list.
+                        // Setting WorkAreaList to null also clears SelectedWorkerArea through its
+                        // setter.
                         WorkAreaList = null;
                         SelectedWorkerArea = null;
                     }
                     else
                     {
+                        SelectedWorkerArea = null;
                         var list = GetAreaData(EAreaLevel.WorkerArea, selectedOilArea.AreaCode);
                         // The existing CenterArea objects are reused rather than swapped for the
-                        // fetched ones, so a bound selection keeps matching by reference. If a
-                        // fetched code is not in the old list, FirstOrDefault adds a null entry.
+                        // fetched ones, so a bound selection keeps matching by reference. A
+                        // fetched code that is not in the old list adds the fetched object.
                         if (WorkAreaList != null && WorkAreaList.Any())
                         {
                             CenterArea[] workCenterAreas = new CenterArea[WorkAreaList.Count];
@@ -252,7 +255,7 @@ namespace CymeDor.Client.ViewModel
                             WorkAreaList.Clear();
                             foreach (var item in list)
                             {
-                                CenterArea area = workCenterAreas.FirstOrDefault(x => x.AreaCode == item.AreaCode);
+                                CenterArea area = workCenterAreas.FirstOrDefault(x => x.AreaCode == item.AreaCode) ?? item;
                                 WorkAreaList.Add(area);
                             }
                         }
@@ -279,9 +282,9 @@ namespace CymeDor.Client.ViewModel
                     RaisePropertyChanged("WorkAreaList");
                     if (SelectedWorkerArea != null)
                     {
-                        // First throws when the new list has no entry with the selected work
-                        // area's code.
-                        SelectedWorkerArea = workAreaList.First(x => x.AreaCode == SelectedWorkerArea.AreaCode);
+                        // The selection is cleared when the new list is null or has no entry with
+                        // the selected work area's code.
+                        SelectedWorkerArea = workAreaList?.FirstOrDefault(x => x.AreaCode == SelectedWorkerArea.AreaCode);
                     }
                 }
             }

@@ -219,19 +219,18 @@ namespace CymeDor.Client.ViewModel
         /// </summary>
         private void LoadData()
         {
-            // With no user code, the settings dialog opens and no data is loaded. The shared
-            // instance stays unset in this case, so the static delete command has no instance to
-            // work on until a constructor runs with a logged-in user.
+            // Only the first constructed view model becomes the shared instance, with or without a
+            // logged-in user. The static commands DelRowItemCmd and SelectedAll, and the reload
+            // calls after a delete, always act on that instance, so later instances never receive
+            // delete or reload actions through them.
+            DefaultPageViewModel.instance = DefaultPageViewModel.instance??this;
+            // With no user code, the settings dialog opens and no data is loaded; the lists stay
+            // empty, so the delete command finds no row.
             if (string.IsNullOrWhiteSpace(GlobalUser.CurrentUser.UserCode))
             {
                 SettingSystem();
                 return;
             }
-            // Only the first constructed view model that has a logged-in user becomes the shared
-            // instance. The static commands DelRowItemCmd and SelectedAll, and the reload calls
-            // after a delete, always act on that instance, so later instances never receive delete
-            // or reload actions through them.
-            DefaultPageViewModel.instance = DefaultPageViewModel.instance??this;
             // All service queries run on a worker thread. The continuation is scheduled on the
             // synchronization context captured here, the UI context when the constructor is called
             // on the UI thread, so the observable collections are replaced only on that thread.
@@ -436,9 +435,9 @@ namespace CymeDor.Client.ViewModel
 
                     }, (object a, DialogClosingEventArgs e) =>
                     {
-                        // This casts e.Parameter directly, so the dialog must always close with a
-                        // boolean parameter. A null parameter would throw here.
-                        if ((bool)e.Parameter)
+                        // A dialog closed without a button has a null parameter, which counts as
+                        // a cancel.
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                             var singleWellService = Utility.CreateInstance<ClientSingleWellService>();
                             // Only the remark is copied onto a freshly queried record before the
@@ -492,9 +491,9 @@ namespace CymeDor.Client.ViewModel
                     {
                         var singleWellitemRows = instance.WellData.WellItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
                         // When no deletable row is checked, the command falls back to the
-                        // currently selected row. That row may be null or awaiting audit, and the
+                        // currently selected row, if any. That row may be awaiting audit, and the
                         // delete methods check the audit status again.
-                        singleWellitemRows = singleWellitemRows.Any() ? singleWellitemRows : new List<ClientWellName> { instance.SelectedWellitemRow };
+                        singleWellitemRows = singleWellitemRows.Any() || instance.SelectedWellitemRow == null ? singleWellitemRows : new List<ClientWellName> { instance.SelectedWellitemRow };
                         if (singleWellitemRows.Any())
                         {
                             instance.DeleteClientWellName(singleWellitemRows);
@@ -503,14 +502,20 @@ namespace CymeDor.Client.ViewModel
                     else if (flag == "2")
                     {
                         var drillingBitRows = instance.DrillingBitData.DrillingBitItems.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
-                        drillingBitRows = drillingBitRows.Any() ? drillingBitRows : new List<ClientFineDrill> { instance.SelectedDrillingRow };
-                        instance.DelFineDrill(drillingBitRows);
+                        drillingBitRows = drillingBitRows.Any() || instance.SelectedDrillingRow == null ? drillingBitRows : new List<ClientFineDrill> { instance.SelectedDrillingRow };
+                        if (drillingBitRows.Any())
+                        {
+                            instance.DelFineDrill(drillingBitRows);
+                        }
                     }
                     else if (flag == "1")
                     {
                         var rows = instance.SingleWellData.SingleWellList.Where(x => x.IsSelected && x.AuditStatus != EAuditStatus.WaitAudit).ToList();
-                        rows = rows.Any() ? rows : new List<ClientSingleWell> { instance.SelectedSingleWell };
-                        instance.DeleteSingleWell(rows);
+                        rows = rows.Any() || instance.SelectedSingleWell == null ? rows : new List<ClientSingleWell> { instance.SelectedSingleWell };
+                        if (rows.Any())
+                        {
+                            instance.DeleteSingleWell(rows);
+                        }
                     }
                 }); return delWellItemCmd;
             }
@@ -608,12 +613,12 @@ namespace CymeDor.Client.ViewModel
                 return false;
             }
 
-            // The record is deleted before its details. The return value of either delete is not
-            // checked, so success is always reported.
+            // The record is deleted before its details. Success is reported when the record
+            // delete succeeds; the detail delete's return value is not checked.
             ClientHelper.ShowCfmMessageBox(ShowMessageKey.Message_DeleteCfm, () =>
             {
                 //删除记录
-                singleWellService.DeleteSingleWell(rows);
+                if (!singleWellService.DeleteSingleWell(rows)) return;
 
                 //删除记录明细
                 singleWellDetailService.BatchDelete(singleWellDetailList);
@@ -666,7 +671,7 @@ namespace CymeDor.Client.ViewModel
                     model.LoadData(sysNo);
             }, (object a, DialogClosingEventArgs e) =>
             {
-                var ret = (bool)e.Parameter;
+                var ret = e.Parameter != null && (bool)e.Parameter;
             });
         }
 
@@ -687,7 +692,7 @@ namespace CymeDor.Client.ViewModel
 
             }, (object a, DialogClosingEventArgs e) =>
             {
-                var ret = (bool)e.Parameter;
+                var ret = e.Parameter != null && (bool)e.Parameter;
                 if (ret)
                 {
                     var success = dataContent.SaveData();
@@ -765,7 +770,7 @@ namespace CymeDor.Client.ViewModel
 
             }, (object a, DialogClosingEventArgs e) =>
             {
-                var ret = (bool)e.Parameter;
+                var ret = e.Parameter != null && (bool)e.Parameter;
             });
         }
 
@@ -780,7 +785,7 @@ namespace CymeDor.Client.ViewModel
             {
             }, (object a, DialogClosingEventArgs e) =>
             {
-                if ((bool)e.Parameter)
+                if (e.Parameter != null && (bool)e.Parameter)
                 {
                     var systemVM = uc.DataContext as SystemSettingViewModel;
                     var isLoginSuccess = false;

@@ -168,8 +168,8 @@ namespace CymeDor.Client.ViewModel
                 GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>(StringKey.DropdownChange, StringKey.DropdownChange);
             });
 
-            //下载数据完成
-            ClientHelper.ShowInfoMessageBox(ShowMessageKey.DownloadData_Finsh);
+            //下载数据完成（有失败的步骤时提示错误）
+            ClientHelper.ShowInfoMessageBox(taskItems.Any(r => r.DownLoadStatus == DownloadFlag.Error) ? ShowMessageKey.DownloadData_Error : ShowMessageKey.DownloadData_Finsh);
         }
     }
 }

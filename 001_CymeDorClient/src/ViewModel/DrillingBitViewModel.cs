@@ -487,6 +487,8 @@ namespace CymeDor.Client.ViewModel
             SelectedDrillingType = null;
             SelectedShowType = null;
             SelectedOperator = null;
+            SelectedSizeDict = null;
+            SelectedBitSizeType = EBitSizeType.Metric;
         }
     }
 }

@@ -106,8 +106,8 @@ namespace CymeDor.Client.ViewModel
                     ClientHelper.ChangeLanguage(language);
                     this.CurrentUser.CurrentLanguage = language;
 
-                    // The choice is only written back when a user code exists, and it overwrites
-                    // that row's Language.
+                    // The choice is only written back when a user code with a stored row exists,
+                    // and it overwrites that row's Language.
                     if (CurrentUser != null && !string.IsNullOrWhiteSpace(CurrentUser.UserCode))
                     {
                         var loginConfigService = Utility.CreateInstance<ClientLoginConfigService>();
@@ -115,8 +115,11 @@ namespace CymeDor.Client.ViewModel
                         {
                             UserCode = CurrentUser.UserCode
                         }).FirstOrDefault();
-                        loginConfig.Language = CurrentUser.CurrentLanguage;
-                        loginConfigService.Update(loginConfig);
+                        if (loginConfig != null)
+                        {
+                            loginConfig.Language = CurrentUser.CurrentLanguage;
+                            loginConfigService.Update(loginConfig);
+                        }
                     }
 
                     Messenger.Default.Send(StringKey.DropdownChange, StringKey.DropdownChange);
@@ -155,10 +158,9 @@ namespace CymeDor.Client.ViewModel
                         dataContent.LoadData();
                     }, (a, e) =>
                     {
-                        // e.Parameter is cast straight to bool, so every close button on this
-                        // dialog must pass a bool. A failed save cancels the close and keeps the
-                        // form open.
-                        if ((bool)e.Parameter)
+                        // A close without a button (null parameter) counts as a cancel. A failed
+                        // save cancels the close and keeps the form open.
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                             if (!dataContent.SaveData())
                             {
@@ -195,7 +197,7 @@ namespace CymeDor.Client.ViewModel
                         dbContent.LoadData();
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                         }
                     });
@@ -230,7 +232,7 @@ namespace CymeDor.Client.ViewModel
                         dataContent.InitData();
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                             dataContent.SaveWellName();
                             // Cancelling after SaveWellName keeps the dialog open even when the
@@ -270,7 +272,7 @@ namespace CymeDor.Client.ViewModel
                         dataContent.TaskItems.Clear();
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                            
                         }
@@ -435,7 +437,7 @@ namespace CymeDor.Client.ViewModel
                     {
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
 
                         }
@@ -460,7 +462,7 @@ namespace CymeDor.Client.ViewModel
               
             }, (a, e) =>
             {
-                if ((bool)e.Parameter)
+                if (e.Parameter != null && (bool)e.Parameter)
                 {
                     var viewModel = uc.DataContext as SystemSettingViewModel;
                     bool isSave = false;
@@ -511,7 +513,7 @@ namespace CymeDor.Client.ViewModel
                         dataContent.DownloadStatus = null;
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
                             
                         }
@@ -533,7 +535,7 @@ namespace CymeDor.Client.ViewModel
                     {
                     }, (a, e) =>
                     {
-                        if ((bool)e.Parameter)
+                        if (e.Parameter != null && (bool)e.Parameter)
                         {
 
                         }

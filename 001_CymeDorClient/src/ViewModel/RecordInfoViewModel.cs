@@ -1346,7 +1346,8 @@ namespace CymeDor.Client.ViewModel
             bool retValue = this.singleWellService.SaveSingleWell(SingleWellInfo);
 
             #region 解决明细编辑状态的上传状态
-            if (this.SingleWellDetails != null
+            // The runs are saved only once the record is, so they never point at an unsaved record.
+            if (retValue && this.SingleWellDetails != null
                 && this.SingleWellDetails.Any())
             {
                 foreach (var detail in this.SingleWellDetails)
@@ -1384,8 +1385,8 @@ namespace CymeDor.Client.ViewModel
             // below carries the outcome.
             BtnExecuteStatus = ExecuteStatus.Complated;  //执行成功才可以关闭页面
 
-            // A non-short-circuit &. The detail save has already run either way, and both results
-            // must be true.
+            // A non-short-circuit &. The detail save has already run if the record saved, and both
+            // results must be true.
             return retValue & saveDetailSingleWell;
         }
 

@@ -175,7 +175,7 @@ namespace CymeDor.Client.ViewModel
                 this.UserInfo = loginConfigService.QueryData(new QF_ClientLoginConfig()
                 {
                     UserCode = CurrentUser.UserCode
-                }).FirstOrDefault();
+                }).FirstOrDefault() ?? UserInfo;
             }
 
             var service = ServiceConfigService.GetServiceConfig();
@@ -246,17 +246,20 @@ namespace CymeDor.Client.ViewModel
             }else
             {
                 isSuc = service.CreateUpdate(UserInfo);
-                // The new UserLoginInfo carries the code and password and keeps the language and
-                // bit size type of the previous CurrentUser. Its token is dropped, so the next
-                // request logs in again.
-                GlobalUser.CurrentUser = new UserLoginInfo
+                // Once saved, the new UserLoginInfo carries the code and password and keeps the
+                // language and bit size type of the previous CurrentUser. Its token is dropped, so
+                // the next request logs in again.
+                if (isSuc)
                 {
-                    UserCode = this.userInfo.UserCode,
-                    UserPsd = this.userInfo.UserPsd,
-                    CurrentLanguage = GlobalUser.CurrentUser.CurrentLanguage,
-                    BitSizeType = GlobalUser.CurrentUser.BitSizeType
-                };
-                ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_SaveSuccess);
+                    GlobalUser.CurrentUser = new UserLoginInfo
+                    {
+                        UserCode = this.userInfo.UserCode,
+                        UserPsd = this.userInfo.UserPsd,
+                        CurrentLanguage = GlobalUser.CurrentUser.CurrentLanguage,
+                        BitSizeType = GlobalUser.CurrentUser.BitSizeType
+                    };
+                    ClientHelper.ShowInfoMessageBox(ShowMessageKey.Message_SaveSuccess);
+                }
 
             }
            

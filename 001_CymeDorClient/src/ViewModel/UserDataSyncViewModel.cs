@@ -99,11 +99,8 @@ namespace CymeDor.Client.ViewModel
                 centerDataSyncService.CenterBaseDataSync(actionFun);
                 // Runs only after base data sync has returned and before any user data sync.
                 CacheHelper.Clear();
-                // With the default PersonData, only base data is synced; user data needs All.
-                if (type == EUserDataSyncType.All)
-                {
-                    centerDataSyncService.UserDataSync(actionFun, EUserDataSyncType.All);
-                }
+                // The user's data follows, of the chosen type: PersonData (the default) or All.
+                centerDataSyncService.UserDataSync(actionFun, type);
 
                 //如果同步都成功
                 if (taskItems.All(r => r.DownLoadStatus != DownloadFlag.Error))
