@@ -787,8 +787,8 @@ namespace CymeDor.Services
                                 SingleWellSysNo = singleWellSysNo
                             });
 
-                            //子表
-                            if (currentSingleWellDetailList.Any())
+                            //子表：服务器带明细时同步，本地还没有明细的也插入服务器的明细
+                            if (updateItem.Detail != null)
                             {
                                 //采用省中心审核状态
                                 var sameSingleWellDetailItems = updateItem.Detail.Where(r => currentSingleWellDetailList.Any(k => k.DataId == r.DataId));
@@ -829,7 +829,8 @@ namespace CymeDor.Services
                             insertItem.UploadStatus = EUploadStatus.UploadSuccess;//更新主表
                             var signleWellSysNo = ClientSingleWellDA.Insert(insertItem);
 
-                            //更新子表信息
+                            //更新子表信息（服务器没有带明细时只插入主表）
+                            if (insertItem.Detail == null) return;
                             insertItem.Detail.ForEach(detailItem => detailItem.SingleWellSysNo = signleWellSysNo);
 
                             //批量插入
@@ -1244,7 +1245,7 @@ namespace CymeDor.Services
                                  userSingelWell.UploadStatus = EUploadStatus.WaitUpload;
 
                                  //主表上传成功
-                                 if (resultData.successResponseVos.Any(r => r.id == userSingelWell.SingleWellId && r.type == ECenterDataSyncType.SingleWell))
+                                 if (resultData.successResponseVos != null && resultData.successResponseVos.Any(r => r.id == userSingelWell.SingleWellId && r.type == ECenterDataSyncType.SingleWell))
                                      action(new DownLoadInfo(ShowMessageKey.Upload_SingleWellResultSuccess,
                                          userSingelWell.WellShowName), DownloadFlag.Complate);
 

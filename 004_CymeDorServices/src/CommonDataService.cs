@@ -2,6 +2,7 @@ using CymeDor.Common;
 using CymeDor.DataAccess;
 using CymeDor.Entity;
 using CymeDor.Entity.Model;
+using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -180,16 +181,16 @@ namespace CymeDor.Services
         /// <returns></returns>
         public AreaShow GetParentAreaShow(string areaCode, EAreaLevel areaLevel = EAreaLevel.BigArea)
         {
-            // Returns null when the area code is not found at the given level; the property reads
-            // below do not check for that.
+            // GetParentAreaList returns null when the area code is not found at the given level;
+            // every name is then left empty.
             CenterParentArea parentArea = GetParentAreaList(areaCode,areaLevel);
             return new AreaShow
             {
-                CountryName = parentArea.CountryLevel?.ShowName,
-                Area = parentArea.BigAreaLevel?.ShowName,
-                OilArea = parentArea.OilAreaLevel?.ShowName,
-                Oil = parentArea.OilLevel?.ShowName,
-                WorkerArea = parentArea.WorkerAreaLevel?.ShowName
+                CountryName = parentArea?.CountryLevel?.ShowName,
+                Area = parentArea?.BigAreaLevel?.ShowName,
+                OilArea = parentArea?.OilAreaLevel?.ShowName,
+                Oil = parentArea?.OilLevel?.ShowName,
+                WorkerArea = parentArea?.WorkerAreaLevel?.ShowName
             };
         }
 
@@ -228,9 +229,8 @@ namespace CymeDor.Services
         /// <returns></returns>
         public List<CenterSalesPerson> GetCenterSalesPersonList(QF_CenterSalesPerson qFCenterSalesPerson)
         {
-            // There is one cache key whatever the filter, so the first caller's filter decides the
-            // cached result for every later caller with a different filter.
-            var key = ConstField.centerDictKey + "CenterSalesPerson";
+            // The filter is part of the cache key, so each filter keeps its own cached result.
+            var key = ConstField.centerDictKey + "CenterSalesPerson" + JsonConvert.SerializeObject(qFCenterSalesPerson);
             var cache = (List<CenterSalesPerson>)CacheHelper.GetValue(key);
             if (cache == null || !cache.Any())
             {

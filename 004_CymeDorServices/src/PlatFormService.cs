@@ -66,15 +66,15 @@ namespace CymeDor.Services
         {
             try
             {
-                // Null username or password becomes an empty string so EscapeDataString does not
-                // throw; escaping keeps '&' or '=' in a password from splitting the query.
-                string urlPath = String.Format("/auth/login?username={0}&password={1}", Uri.EscapeDataString(reqData.Data.username ?? string.Empty), Uri.EscapeDataString(reqData.Data.password ?? string.Empty));
+                // The username and password travel in the JSON body (reqData.Data), not in the URL,
+                // where server and proxy logs would record them.
+                string urlPath = "/auth/login";
 
                 // Clearing the token before the call makes GtorDicHeader send the Basic header, so
                 // a stale Bearer token from an earlier session is never sent with a new login.
                 GlobalUser.CurrentUser.access_token = "";
 
-                return CallWlptPost<UserLoginReq, UserLoginInfo>(reqData, urlPath, "application/x-www-form-urlencoded;charset=utf-8");
+                return CallWlptPost<UserLoginReq, UserLoginInfo>(reqData, urlPath, "application/json;charset=utf-8");
             }
             catch (Exception ex)
             {
@@ -115,7 +115,8 @@ namespace CymeDor.Services
             PlatTransactionLog log = new PlatTransactionLog()
             {
                 BeginTime = beginTime,
-                RequestBody = jsonPostData,
+                // The login body's password is masked, as is any password in the URL.
+                RequestBody = Regex.Replace(jsonPostData, "\"password\":\"(\\\\.|[^\"\\\\])*\"", "\"password\":\"***\""),
                 RequestUrl = urlPath == null ? urlPath : Regex.Replace(urlPath, "password=[^&]*", "password=***"),
                 ResponseBody = string.Empty
             };

@@ -76,7 +76,20 @@ namespace CymeDor.Tests
         {
             GlobalUser.CurrentUser.CurrentLanguage = ELanguage.English;
             GlobalUser.CurrentUser.BitSizeType = EBitSizeType.Inch;
-            service.CenterAuditResultSync();
+            var repository = log4net.LogManager.GetRepository(typeof(PlatFormService).Assembly);
+            var memory = new log4net.Appender.MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(repository, memory);
+            try
+            {
+                service.CenterAuditResultSync();
+            }
+            finally
+            {
+                repository.ResetConfiguration();
+            }
+            // The password is neither in the login URL nor in the logged request.
+            Assert.All(memory.GetEvents(), e => Assert.DoesNotContain("zs123456", e.RenderedMessage));
+            Assert.Contains(memory.GetEvents(), e => e.RenderedMessage.Contains("\"RequestUrl\":\"/auth/login\""));
             var first = GlobalUser.CurrentUser;
             Assert.False(string.IsNullOrEmpty(first.access_token));
             Assert.True(first.ExpireTime > DateTime.Now.AddHours(1));
@@ -111,10 +124,15 @@ namespace CymeDor.Tests
                 Assert.True(((List<CenterDict>)getter.Invoke(common, null)).Any(), getter.Name);
             }
             Assert.NotEmpty(common.GetCenterBitSize());
+            // The record screen lists the enabled salespeople for a new record, and adds a record's disabled one.
+            Assert.DoesNotContain(common.GetCenterSalesPersonList(new QF_CenterSalesPerson { Enable = true }), r => r.PersonCode == "SP-03");
+            Assert.Contains(common.GetCenterSalesPersonList(new QF_CenterSalesPerson { Enable = true, OrPersonCode = "SP-03" }), r => r.PersonCode == "SP-03");
             Assert.NotEmpty(common.GetCenterSalesPersonList(new QF_CenterSalesPerson()));
             Assert.NotEmpty(CenterFiledRuleDA.QueryData(new QF_CenterFiledRule()));
             Assert.Equal(new[] { "A-TS-N1", "A-TS-N2" }, common.GetAreaList(EAreaLevel.WorkerArea, "A-TS-N").Select(r => r.AreaCode));
             Assert.Equal("A-CN", common.GetParentAreaList("A-TS-N1", EAreaLevel.WorkerArea).CountryLevel.AreaCode);
+            // The drill-bit screen shows no area names for a well whose area is not stored.
+            Assert.Null(common.GetParentAreaShow("A-GONE", EAreaLevel.WorkerArea).CountryName);
             // The platform marks m/h the default speed unit; the record screen takes it through IsDefaultValue.
             Assert.Equal("rop-mph", common.GetRopUnit().Single(r => r.IsDefaultValue).DictCode);
             // The upload derives each max/out unit from the min/in unit stored with a detail.
@@ -200,6 +218,13 @@ namespace CymeDor.Tests
 
             service.UserDataSync(Log, EUserDataSyncType.All);
             Assert.Single(ClientSingleWellDetailDA.QueryData(new QF_ClientSingleWellDetail()));
+
+            // A record synced here before its runs were uploaded gets them on the next sync.
+            File.Delete(DbFile);
+            DBUpdater.Exec();
+            ClientSingleWellDA.Insert(new ClientSingleWell { DataId = "R-1", SingleWellId = uploaded.SingleWellId, WellCode = "CW-1001", Status = (int)EStatus.Valid, InUserCode = "zhangsan" });
+            service.UserDataSync(Log, EUserDataSyncType.All);
+            Assert.Equal("D-1", ClientSingleWellDetailDA.QueryData(new QF_ClientSingleWellDetail()).Single().DataId);
         }
 
         [Fact]
@@ -241,6 +266,18 @@ namespace CymeDor.Tests
             {
                 Assert.Equal("V1.0.0", ClientUpdater.GetClientVersion());
                 Assert.True(ClientUpdater.IsUpdate());
+
+                // Versions compare part by part: a manifest of 1.0.10 is newer than 1.0.9.
+                string other = "http://127.0.0.1:" + FreePort(), newerData = Path.GetTempFileName();
+                File.WriteAllText(newerData, File.ReadAllText(dataFile).Replace("\"version\": \"1.0.1\"", "\"version\": \"1.0.10\""));
+                using (var newer = new PlatformHost(other + "/", newerData))
+                {
+                    newer.Start();
+                    File.WriteAllText(xml, $"<Updater><DownloadLocation>{other}/update</DownloadLocation><CurrentAppVersion>1.0.9</CurrentAppVersion></Updater>");
+                    ClientUpdater.GetClientVersion();
+                    Assert.True(ClientUpdater.IsUpdate());
+                }
+                File.Delete(newerData);
             }
             finally
             {
